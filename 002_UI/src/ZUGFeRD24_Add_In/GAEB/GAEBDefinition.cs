@@ -1,0 +1,76 @@
+#nullable enable
+using System;
+using System.IO;
+using System.Linq;
+
+namespace ZugferdAddIn.GAEB
+{
+    public class GAEBDefinition : IParserService
+    {
+        private readonly IGAEB2000ParserService _gaeb2000Parser;
+        private readonly IGAEB90ParserService _gaeb90Parser;
+        private readonly IGAEBXMLParserService _gaebXMLParser;
+
+        public GAEBDefinition(
+            IGAEB2000ParserService gAEB2000Parser,
+            IGAEB90ParserService gAEB90Parser,
+            IGAEBXMLParserService gAEBXMLParser)
+        {
+            _gaeb2000Parser = gAEB2000Parser;
+            _gaeb90Parser = gAEB90Parser;
+            _gaebXMLParser = gAEBXMLParser;
+        }
+
+        public GAEBDocument ParseGAEBFile(string filePath, GAEBDocument? baseDoc = null, IProgress<int>? progress = null)
+        {
+            var checkResult = CheckGAEBVersion(filePath);
+            switch (checkResult)
+            {
+                case GAEBVersion.GAEB2000: return _gaeb2000Parser.ParseGAEBFile(filePath, baseDoc, progress);
+                case GAEBVersion.GAEB90: return _gaeb90Parser.ParseGAEBFile(filePath, baseDoc, progress);
+                case GAEBVersion.GAEBXML: return _gaebXMLParser.ParseGAEBFile(filePath, baseDoc, progress);
+                default: throw new InvalidOperationException();
+            }
+        }
+
+        public static GAEBVersion CheckGAEBVersion(string filePath)
+        {
+            if (!File.Exists(filePath))
+            {
+                throw new FileNotFoundException(filePath);
+            }
+            string[] lines = File.ReadLines(filePath).Take(20).ToArray();
+            foreach (var line in lines)
+            {
+                if (line.Contains("#begin"))
+                {
+                    return GAEBVersion.GAEB2000;
+                }
+
+                if (line.Contains("<?xml"))
+                {
+                    return GAEBVersion.GAEBXML;
+                }
+            }
+
+            return GAEBVersion.GAEB90;
+        }
+
+        public static GAEBTYPE CheckGAEBType(string filePath)
+        {
+            if (!File.Exists(filePath))
+            {
+                return GAEBTYPE.NONE;
+            }
+
+            string extension = Path.GetExtension(filePath).ToLower();
+            var isApr = extension.Contains("83");
+            var isEok = extension.Contains("84");
+            var isAk = extension.Contains("86");
+            return isApr ? GAEBTYPE.ANGEBOTSAUFFORDERUNG :
+                isEok ? GAEBTYPE.ANGEBOTSABGABE :
+                isAk ? GAEBTYPE.AUFTRAGSERTEILUNG :
+                GAEBTYPE.NONE;
+        }
+    }
+}

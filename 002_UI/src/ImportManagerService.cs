@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
-using ZugferdAddIn.Setup;
 
 namespace ZugferdAddIn
 {
@@ -40,6 +39,7 @@ namespace ZugferdAddIn
         public void LoadImportManagerData()
         {
             InvoiceDataSheet.PopulateObjectFromSheet(_ImportManager, startColumn);
+            _ImportManager.ChangeAllowedExtensions();
         }
     }
 

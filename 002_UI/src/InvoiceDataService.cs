@@ -2,7 +2,6 @@ using Microsoft.Extensions.DependencyInjection;
 using s2industries.ZUGFeRD;
 using System;
 using System.Reflection;
-using ZugferdAddIn.Setup;
 using ZugferdAddIn.UI.Core;
 
 namespace ZugferdAddIn

@@ -95,7 +95,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Opens a copy of a workbook saved earlier with SaveAs/Save in this Application
-        /// (there is no file format here); raises WorkbookOpen, then WorkbookActivate.</summary>
+        /// (there is no file format here); it is active when WorkbookOpen is raised, as in Excel.</summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null)
         {
             string full = Path.GetFullPath(Filename);
@@ -105,8 +105,8 @@ namespace Microsoft.Office.Interop.Excel
                 throw XlError.Refused($"'{Filename}' could not be found.");
             var wb = saved.Copy();
             List.Add(wb);
-            _app.RaiseOpen(wb);
             _app.Activate(wb);
+            _app.RaiseOpen(wb);
             return wb;
         }
 

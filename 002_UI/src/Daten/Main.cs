@@ -1,4 +1,3 @@
-using Evledex_ZUGFeRD_PDF_Rechnung;
 using ExcelDna.Integration;
 using System;
 using System.Collections.Generic;
@@ -8,9 +7,7 @@ using System.Windows;
 using System.Xml.Linq;
 using ZugferdAddIn.Helpers;
 using ZugferdAddIn.Properties;
-using ZugferdAddIn.Settings;
 using ZugferdAddIn.UI;
-using ZugFerdAddIn.Core.Services;
 
 namespace ZugferdAddIn
 {
@@ -64,7 +61,7 @@ namespace ZugferdAddIn
 
                     using (var memoryStream = new MemoryStream())
                     {
-                        invoiceDescriptor.Save(memoryStream, s2industries.ZUGFeRD.ZUGFeRDVersion.Version23, generalSettings.SelectedExportProfil, exportFormat);
+                        invoiceDescriptor.Save(memoryStream, s2industries.ZUGFeRD.ZUGFeRDVersion.Version23, (s2industries.ZUGFeRD.Profile)generalSettings.SelectedExportProfil, exportFormat);
                         memoryStream.Position = 0;
 
                         XDocument xmlDoc = XDocument.Load(memoryStream);
@@ -172,7 +169,7 @@ namespace ZugferdAddIn
                         PDFExport.GenerateInvoice.GeneratePDFWithStandardTemplate(tempPdfPath, exportInvoiceData, wbID);
                     }
 
-                    invoiceDescriptor.Save(tempXmlPath, s2industries.ZUGFeRD.ZUGFeRDVersion.Version23, generalSettings.SelectedExportProfil, s2industries.ZUGFeRD.ZUGFeRDFormats.CII);
+                    invoiceDescriptor.Save(tempXmlPath, s2industries.ZUGFeRD.ZUGFeRDVersion.Version23, (s2industries.ZUGFeRD.Profile)generalSettings.SelectedExportProfil, s2industries.ZUGFeRD.ZUGFeRDFormats.CII);
                     ExportInvoiceAsZugferd(exportPath, tempXmlPath, tempPdfPath);
                     break;
             }
@@ -212,7 +209,7 @@ namespace ZugferdAddIn
                             currencyCode,
                             string.IsNullOrWhiteSpace(invoiceData.PurposeOfUse) ? null : invoiceData.PurposeOfUse);
 
-            invoiceDescriptor.Type = invoiceData.InvoiceTypeCode;
+            invoiceDescriptor.Type = (s2industries.ZUGFeRD.InvoiceType)invoiceData.InvoiceTypeCode;
             invoiceDescriptor.Name = Enum.GetName(invoiceData.InvoiceTypeCode);
 
             if (generalSettings.SelectedExportProfil == ExportProfileType.XRechnung)
@@ -387,7 +384,7 @@ namespace ZugferdAddIn
 
             var paymentMeansType = invoiceData.PaymentMeansTypeCode;
 
-            s2industries.ZUGFeRD.PaymentMeansTypeCodes paymentMeansTypeCode = invoiceData.PaymentMeansTypeCode;
+            s2industries.ZUGFeRD.PaymentMeansTypeCodes paymentMeansTypeCode = (s2industries.ZUGFeRD.PaymentMeansTypeCodes)invoiceData.PaymentMeansTypeCode;
 
             switch (paymentMeansType)
             {

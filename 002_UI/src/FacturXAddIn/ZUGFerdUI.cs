@@ -12,8 +12,6 @@ using System.Windows.Interop;
 using ZugferdAddIn.UI;
 using ZugferdAddIn.UI.View;
 using ZugferdAddIn.UI.ViewModel;
-using ZugferdAddIn.UI.Data;
-using ZugferdAddIn.UI.Business;
 using ZugferdAddIn.UI.Core;
 using ZugferdAddIn.Properties;
 using System.Runtime.InteropServices;
@@ -113,6 +111,37 @@ public class ZUGFerdUI : ExcelRibbon
     #endregion
 
     #region --- Excel-Ereignisse ---
+    /// <summary>
+    /// onLoad-Callback des Ribbons: merkt sich Ribbon und Excel-Instanz und abonniert die Excel-Ereignisse.
+    /// </summary>
+    public void OnRibbonLoad(IRibbonUI ribbon)
+    {
+        RibbonGui = ribbon;
+        _app = (Application)ExcelDnaUtil.Application;
+        _app.WorkbookActivate += Workbook_WorkbookActivate;
+        _app.SheetActivate += Sheet_SheetActivate;
+        _app.WorkbookBeforeClose += Workbook_WorkbookBeforeClose;
+    }
+
+    /// <summary>
+    /// Schließt Seiten- und Prüffenster der Arbeitsmappe, die geschlossen wird.
+    /// </summary>
+    public void Workbook_WorkbookBeforeClose(Workbook wb, ref bool cancel)
+    {
+        if (cancel)
+            return;
+
+        string wbID = WorkbookScopeManager.GetOrSetWorkbookId(wb);
+        foreach (Dictionary<string, Window> windows in new[] { _sideWindows, _checkWindows })
+        {
+            if (windows.Remove(wbID, out Window window))
+            {
+                window.Tag = "ClosingByExcel";
+                window.Close();
+            }
+        }
+    }
+
     public void Workbook_WorkbookActivate(object wb)
     {
         RefreshRibbon();
@@ -368,7 +397,7 @@ public class ZUGFerdUI : ExcelRibbon
                 sheetToDelete = (Worksheet)sheets[index];
                 sheetToDelete.Delete();
                 if (sheetToDelete != null)
-                    Marshal.ReleaseComObject(sheetToDelete);
+                    CleanUp.ReleaseCOMObject(sheetToDelete);
             }
 
             cells = firstSheet.Cells;

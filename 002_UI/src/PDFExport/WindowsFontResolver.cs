@@ -1,4 +1,4 @@
-using PdfSharp.Fonts;
+using PdfSharpCore.Fonts;
 using System;
 using System.IO;
 

@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
 namespace ZugferdAddIn.UI

@@ -2,6 +2,8 @@ using System.IO;
 using Microsoft.Extensions.DependencyInjection;
 using ExcelDna.Integration;
 using Microsoft.Office.Interop.Excel;
+using PdfSharpCore.Fonts;
+using ZugferdAddIn.PDFExport.services;
 
 namespace ZugferdAddIn
 {
@@ -10,6 +12,36 @@ namespace ZugferdAddIn
         public static string InstallFolderName { get; private set; } = "X-Pferd";
 
         private Microsoft.Office.Interop.Excel.Application _excelApp;
+
+        public void AutoOpen()
+        {
+            CheckAndCreateFolder();
+            License.CheckLicense();
+
+            // Schriften aus dem Windows-Schriftordner für die PDF-Erstellung
+            if (!string.IsNullOrEmpty(Environment.GetFolderPath(Environment.SpecialFolder.Fonts)))
+                GlobalFontSettings.FontResolver = new WindowsFontResolver();
+
+            _excelApp = (Microsoft.Office.Interop.Excel.Application)ExcelDnaUtil.Application;
+            _excelApp.WorkbookOpen += ExcelApp_WorkbookOpen;
+            _excelApp.WorkbookBeforeClose += ExcelApp_WorkbookBeforeClose;
+        }
+
+        public void AutoClose()
+        {
+            if (_excelApp != null)
+            {
+                _excelApp.WorkbookOpen -= ExcelApp_WorkbookOpen;
+                _excelApp.WorkbookBeforeClose -= ExcelApp_WorkbookBeforeClose;
+            }
+            WorkbookScopeManager.DisposeAll();
+        }
+
+        private void ExcelApp_WorkbookBeforeClose(Workbook Wb, ref bool Cancel)
+        {
+            if (!Cancel)
+                WorkbookScopeManager.DisposeScope(Wb.GetOrSetWorkbookId());
+        }
 
         private void ExcelApp_WorkbookOpen(Workbook Wb)
         {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZugferdAddIn.GAEB;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace ZugferdAddIn
 {
@@ -144,7 +145,7 @@ namespace ZugferdAddIn
                 CleanUp.ReleaseCOMObject(colD);
 
                 // Formatting: number columns
-                Range rngQty = ws.Range[cells[2, 8], cells[rowCount, 8]];
+                Range rngQty = ws.Range[cells[2, 7], cells[rowCount, 7]];
                 rngQty.NumberFormat = "#,##0.000";    // Qty
                 CleanUp.ReleaseCOMObject(rngQty);
                 Range rngPrices = ws.Range[cells[2, 9], cells[rowCount, 10]];

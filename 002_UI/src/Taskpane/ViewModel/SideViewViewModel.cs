@@ -8,7 +8,6 @@ using System.Windows;
 
 using ZugferdAddIn.Properties;
 using ZugferdAddIn.UI.Core;
-using ZugferdAddIn.UI.Service;
 using ZugferdAddIn.GAEB;
 
 

@@ -4,9 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
 
-using ZugferdAddIn.Services.General;
 using ZugferdAddIn.UI.Core;
-using ZugferdAddIn.UI.Service;
 
 
 using static ZugferdAddIn.UI.Core.ViewActions;

@@ -5,7 +5,6 @@ using System.Windows.Input;
 
 
 using ZugferdAddIn.UI.Core;
-using ZugferdAddIn.UI.Service;
 
 using static ZugferdAddIn.UI.Core.ViewActions;
 

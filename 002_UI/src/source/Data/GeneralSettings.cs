@@ -10,7 +10,7 @@ namespace ZugferdAddIn;
 public class GeneralSettings : ObservableObject
 {
     public ExportProfileType SelectedExportProfil { get; set; } = ExportProfileType.Comfort;
-    public PaymentMeansTypeCode StandardPaymentMeansTypeCode;
+    public PaymentMeansTypeCode StandardPaymentMeansTypeCode { get; set; }
     public bool UseStandardVATCategory { get; set; }
     public bool UseStandardPaymentMeansTypeCode { get; set; }
     public bool UseStandardCurrency { get; set; }
@@ -32,7 +32,7 @@ public class GeneralSettings : ObservableObject
     public string StandardSavePath { get; set; } = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
     public string UseStandardSavePath { get; set; } = string.Empty;
 
-    public string InvoiceTemplate { get; set; } = string.Empty;
+    public string InvoiceTemplate { get; set; } = "Standard";
 
     public bool IsDarkTheme { get; set; }
 

@@ -499,7 +499,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     );
 
                     // 3) PDF rendern
-                    var pdfRenderer = new MigraDoc.Rendering.PdfDocumentRenderer
+                    var pdfRenderer = new MigraDocCore.Rendering.PdfDocumentRenderer
                     {
                         Document = document
                     };

@@ -1,9 +1,9 @@
 using ZugferdAddIn.UI;
 using ZugferdAddIn.UI.Core;
-using ZugferdAddIn.UI.GeneralData;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using static ZugferdAddIn.UI.GeneralData;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 using System.Linq;
 
 namespace ZugferdAddIn.PDFExport {
@@ -236,7 +236,7 @@ namespace ZugferdAddIn.PDFExport {
             Table invoiceTable = section.AddTable();
             invoiceTable.Borders.Width = 0;
             invoiceTable.Borders.Bottom.Width = 0.5;
-            invoiceTable.Borders.Bottom.Color = MigraDoc.DocumentObjectModel.Colors.LightGray;
+            invoiceTable.Borders.Bottom.Color = MigraDocCore.DocumentObjectModel.Colors.LightGray;
             invoiceTable.AddColumn(Unit.FromCentimeter(1.2));
             invoiceTable.AddColumn(Unit.FromCentimeter(6.3));
             invoiceTable.AddColumn(Unit.FromCentimeter(1.5));
@@ -321,7 +321,7 @@ namespace ZugferdAddIn.PDFExport {
                 Table advancedPaymentTable = section.AddTable();
                 advancedPaymentTable.Borders.Width = 0;
                 advancedPaymentTable.Borders.Bottom.Width = 0.5;
-                advancedPaymentTable.Borders.Bottom.Color = MigraDoc.DocumentObjectModel.Colors.LightGray;
+                advancedPaymentTable.Borders.Bottom.Color = MigraDocCore.DocumentObjectModel.Colors.LightGray;
                 advancedPaymentTable.AddColumn(Unit.FromCentimeter(2.5));
                 advancedPaymentTable.AddColumn(Unit.FromCentimeter(2));
                 advancedPaymentTable.AddColumn(Unit.FromCentimeter(4.5));

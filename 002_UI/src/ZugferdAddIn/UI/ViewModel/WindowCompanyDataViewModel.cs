@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using ZugferdAddIn.Properties;
 using ZugferdAddIn.UI.Core;
-using ZugferdAddIn.UI.Views;
 
 namespace ZugferdAddIn.UI.ViewModel
 {
@@ -260,6 +259,10 @@ namespace ZugferdAddIn.UI.ViewModel
             {
                 if (MessageBox.Show(MessageTexts.MissingRequiredData_Text, MessageTexts.MissingRequiredData_Title, MessageBoxButton.YesNo, MessageBoxImage.Warning) != MessageBoxResult.Yes)
                     return;
+            }
+            else
+            {
+                _invoiceDataService.UpdateStage(WorkflowStage.Stage3_CompanyDataEntered, CurrentInvoiceStage.Stage3);
             }
 
             if (parameter is Window window)

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace ZugferdAddIn;
+
+internal static class NativeMethods
+{
+    [DllImport("user32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    internal static extern bool SetForegroundWindow(IntPtr hWnd);
+}

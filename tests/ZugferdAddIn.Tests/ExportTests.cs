@@ -24,10 +24,12 @@ namespace ZugferdAddIn.Tests
             var charges = new AdditionalChargesData();
             charges.AddAdditionalCharge(new AdditionalChargeItem { ChargeType = "Zuschlag", ChargeAmount = 100m, ChargeReason = "Eilzuschlag" });
             charges.AddAdditionalCharge(new AdditionalChargeItem { ChargeType = "Abschlag", ChargeAmount = 20m, ChargeReason = "Nachlass" });
-            return new ExportData(company, invoice, settings, charges, new AdvancedPaymentData());
+            var advancedPayments = new AdvancedPaymentData();
+            advancedPayments.AddAdvancedPayment(new AdvancedPaymentItem { Name = "AR-1", PaymentAmount = 40m, VATRate = 19 });
+            return new ExportData(company, invoice, settings, charges, advancedPayments);
         }
 
-        // Charge 100 and allowance 20 at 19 %: net 80, VAT 15.20, total 95.20
+        // Charge 100 and allowance 20 at 19 %: net 80, VAT 15.20, total 95.20; the advance payment of 40 net is deducted gross (47.60)
         [Theory]
         [InlineData(ZUGFeRDFormats.CII, "SellerTradeParty", "BuyerTradeParty", "SpecifiedTradeAllowanceCharge", "GrandTotalAmount", "DuePayableAmount")]
         [InlineData(ZUGFeRDFormats.UBL, "AccountingSupplierParty", "AccountingCustomerParty", "AllowanceCharge", "TaxInclusiveAmount", "PayableAmount")]
@@ -44,7 +46,7 @@ namespace ZugferdAddIn.Tests
             Assert.Equal("991-33333TEST-33", Single(doc, "BuyerReference"));
             Assert.Equal(2, doc.Descendants().Count(e => e.Name.LocalName == charge));
             Assert.Equal(95.20m, decimal.Parse(Single(doc, total), System.Globalization.CultureInfo.InvariantCulture));
-            Assert.Equal(95.20m, decimal.Parse(Single(doc, due), System.Globalization.CultureInfo.InvariantCulture));
+            Assert.Equal(47.60m, decimal.Parse(Single(doc, due), System.Globalization.CultureInfo.InvariantCulture));
         }
 
         private static IEnumerable<string> Leaves(XDocument doc, string parent) =>
@@ -59,7 +61,7 @@ namespace ZugferdAddIn.Tests
             TemplateData data = TestDataGenerator.GetSampleTemplateData();
             string path = Path.Combine(Directory.CreateTempSubdirectory("pdf").FullName, "rechnung.pdf");
 
-            var renderer = new PdfDocumentRenderer
+            var renderer = new PdfDocumentRenderer(true)
             {
                 Document = StandardInvoiceTemplate.BuildDocument(data.GeneralSettings, data.InvoiceData, data.CompanyData,
                     data.ExportInvoiceData, data.AdvancedPaymentData, data.AdditionalChargesData)

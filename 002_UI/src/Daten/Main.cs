@@ -548,7 +548,7 @@ namespace ZugferdAddIn
             {
                 if (item.PaymentAmount != null)
                 {
-                    exportInvoiceData.TotalAdvancedPaymentAmount += item.PaymentAmount.Value;
+                    exportInvoiceData.TotalAdvancedPaymentAmount += item.PaymentAmount.Value * (1 + item.VATRate / 100);
                     string strNote = $"Abzüglich Abschlagsrechnung {item.Name}: {item.PaymentAmount} EUR Netto + {item.PaymentAmount * item.VATRate / 100} EUR USt {"= "}{item.PaymentAmount * (1 + item.VATRate / 100)} EUR Brutto.";
                     invoiceDescriptor.AddNote(strNote, s2industries.ZUGFeRD.SubjectCodes.AAB);
                 }

@@ -247,13 +247,13 @@ public class ZUGFerdUI : ExcelRibbon
     {
         IServiceProvider scopedProvider = GetScopedProvider(control);
         if (scopedProvider == null)
-            return 0;
+            return _selectedExportIndex = 0;
 
         GeneralSettingsService settings = scopedProvider.GetRequiredService<GeneralSettingsService>();
         if (settings._GeneralSettingsData.SelectedExportProfil == ExportProfileType.XRechnung)
-            return _ExportList.IndexOf(GeneralData.ExportOptions[0]);
+            return _selectedExportIndex = _ExportList.IndexOf(GeneralData.ExportOptions[0]);
 
-        return _ExportList.IndexOf(GeneralData.ExportOptions[1]);
+        return _selectedExportIndex = _ExportList.IndexOf(GeneralData.ExportOptions[1]);
     }
 
     public void OnDropDownChanged(IRibbonControl control, string selectedId, int selectedIndex)

@@ -69,7 +69,7 @@ public static class GenerateInvoice
     // Rendern und Speichern wie in der Vorschau der allgemeinen Einstellungen
     private static void SavePdf(Document document, string outputPdfPath)
     {
-        var pdfRenderer = new PdfDocumentRenderer
+        var pdfRenderer = new PdfDocumentRenderer(true)
         {
             Document = document
         };

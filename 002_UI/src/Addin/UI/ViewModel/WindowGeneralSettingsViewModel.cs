@@ -499,7 +499,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     );
 
                     // 3) PDF rendern
-                    var pdfRenderer = new MigraDocCore.Rendering.PdfDocumentRenderer
+                    var pdfRenderer = new MigraDocCore.Rendering.PdfDocumentRenderer(true)
                     {
                         Document = document
                     };

@@ -37,7 +37,14 @@ namespace ZugferdAddIn.Tests
                 InvoiceDataSheet.CreateInvoiceDataSheet();
                 var invoice = provider.GetRequiredService<InvoiceDataService>();
                 invoice._InvoiceData.InvoiceNumber = "R-2026-018";
+                invoice._InvoiceData.IsInvoiceCreated = true;
+                invoice._InvoiceData.IsCheckValid = true;
+                invoice._InvoiceData.InvoiceStage = CurrentInvoiceStage.Stage7;
+                invoice._InvoiceData.UsedCompanyProfile = "Zweite Firma";
                 invoice.SaveInvoiceData();
+                var company = provider.GetRequiredService<CompanyDataService>();
+                company._CompanyData.SellerName = "Zweite Firma GmbH";
+                company.SaveCompanyData(Path.Combine(AddInHost.AppDataFolder, "UserData", "ZweiteFirma.json"));
                 var charges = provider.GetRequiredService<AdditionalChargesDataService>();
                 charges._AdditionalChargesData.AddAdditionalCharge(new AdditionalChargeItem { ChargeType = "Zuschlag", ChargeAmount = 50m });
                 charges.SaveAdditionalChargesData();
@@ -54,7 +61,9 @@ namespace ZugferdAddIn.Tests
                 Assert.Equal(id, reopened.GetOrSetWorkbookId());
                 IServiceProvider loaded = WorkbookScopeManager.GetProvider(id);
                 Assert.NotSame(invoice, loaded.GetRequiredService<InvoiceDataService>());
-                Assert.Equal("R-2026-018", loaded.GetRequiredService<InvoiceDataService>()._InvoiceData.InvoiceNumber);
+                InvoiceData state = loaded.GetRequiredService<InvoiceDataService>()._InvoiceData;
+                Assert.Equal(("R-2026-018", true, true, CurrentInvoiceStage.Stage7), (state.InvoiceNumber, state.IsInvoiceCreated, state.IsCheckValid, state.InvoiceStage));
+                Assert.Equal("Zweite Firma GmbH", loaded.GetRequiredService<CompanyDataService>()._CompanyData.SellerName);
                 Assert.Equal(50m, Assert.Single(loaded.GetRequiredService<AdditionalChargesDataService>()._AdditionalChargesData.AdditionalCharges).ChargeAmount);
                 Assert.Equal(new[] { ".x84", ".x86" }, loaded.GetRequiredService<ImportManagerService>()._ImportManager.AllowedExtensions);
             }

@@ -344,8 +344,23 @@ public class ZUGFerdUI : ExcelRibbon
                 paymentService._AdvancedPaymentData.ResetAdvancedPaymentData();
                 importService._ImportManager.ResetImports();
 
+                // Standardwerte der allgemeinen Einstellungen übernehmen, sofern sie verwendet werden sollen
+                GeneralSettings settings = scopedProvider.GetRequiredService<GeneralSettingsService>()._GeneralSettingsData;
+                InvoiceData newInvoiceData = newInvoiceService._InvoiceData;
+                if (settings.UseStandardCurrency)
+                    newInvoiceData.VATAccountingCurrencyCode = settings.StandardCurrency;
+                if (settings.UseStandardCountryCode)
+                    newInvoiceData.BuyerCountryCode = settings.StandardCountryCode;
+                if (settings.UseStandardPaymentMeansTypeCode)
+                    newInvoiceData.PaymentMeansTypeCode = settings.StandardPaymentMeansTypeCode;
+                if (settings.UseStandardSkontoDays)
+                    newInvoiceData.PaymentTermsDays = settings.StandardSkontoDays.ToString();
+                if (settings.UseStandardSkontoPercentage)
+                    newInvoiceData.PaymentTermsPercent = settings.StandardSkontoPercentage.ToString();
+
                 InvoiceDataSheet.CreateInvoiceDataSheet();
                 newInvoiceService.UpdateStage(WorkflowStage.Stage1_ProfileSelection, CurrentInvoiceStage.Stage2);
+                newInvoiceService.SaveInvoiceData();
                 GetVisibility = true;
             }
         }
@@ -634,6 +649,7 @@ public class ZUGFerdUI : ExcelRibbon
 
         invoiceService._InvoiceData.IsInvoiceCreated = invoiceCreated;
         invoiceService.UpdateStage(WorkflowStage.Stage3_CompanyDataEntered, CurrentInvoiceStage.Stage6);
+        invoiceService.SaveInvoiceData();
         RefreshRibbon();
         WorkbookScopeManager.ReleaseReference(wbID);
     }
@@ -845,6 +861,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         {
             // Werte setzen und Buttons ändern
             svcInvoiceDataService._InvoiceData.IsCheckValid = true;
+            svcInvoiceDataService.SaveInvoiceData();
             RibbonGui?.Invalidate(); // GetVisibleAction invalidieren
 
             // Fenster anzeigen lassen

@@ -97,6 +97,7 @@ namespace ZugferdAddIn.Validator
                 // Set cache null and update stage
                 _cachedValidator = null;
                 _invoiceDataService.UpdateStage(WorkflowStage.Stage4_InvoiceDataEntered, CurrentInvoiceStage.Stage7);
+                _invoiceDataService.SaveInvoiceData();
             }
         }
     }

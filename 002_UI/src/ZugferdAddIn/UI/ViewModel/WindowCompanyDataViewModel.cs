@@ -285,6 +285,7 @@ namespace ZugferdAddIn.UI.ViewModel
 
                 window.DialogResult = true;
                 _companyDataService.SaveCompanyData();
+                _invoiceDataService.SaveInvoiceData();
                 window.Close();
             }
         }

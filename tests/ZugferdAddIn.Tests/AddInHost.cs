@@ -25,7 +25,7 @@ namespace ZugferdAddIn.Tests
         {
             Home = Directory.CreateTempSubdirectory("xpferd-home").FullName;
             Environment.SetEnvironmentVariable("HOME", Home);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, ".local", "share"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(Home, ".local", "share")).FullName);
 
             // AddInScope's registrations without the views and view models (WPF does not run here)
             var services = new ServiceCollection();

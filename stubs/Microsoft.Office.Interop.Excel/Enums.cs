@@ -11,6 +11,9 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlLookAt { xlWhole = 1, xlPart = 2 }
     public enum XlCalculation { xlCalculationAutomatic = -4105, xlCalculationManual = -4135, xlCalculationSemiautomatic = 2 }
     public enum XlSummaryRow { xlSummaryAbove = 0, xlSummaryBelow = 1 }
+    public enum XlDVType { xlValidateList = 3 }
+    public enum XlDVAlertStyle { xlValidAlertStop = 1 }
+    public enum XlFormatConditionOperator { xlBetween = 1 }
     public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignDistributed = -4117, xlVAlignJustify = -4130, xlVAlignTop = -4160 }
 
     /// <summary>The values Excel returns through Value2 for error cells (Int32).</summary>

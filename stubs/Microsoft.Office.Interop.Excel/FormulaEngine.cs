@@ -1,6 +1,6 @@
 // Stand-in for Excel's object model (Microsoft.Office.Interop.Excel): computes the formulas the add-in
-// writes (numbers, references such as A1, $A$1, A1:B3 and Sheet!A1, + - * /, parentheses, SUM, ROUND),
-// so Value2 of a formula cell gives its result. Excel is a host program that is not rebuilt.
+// writes (numbers, "text", references such as A1, $A$1, A1:B3 and Sheet!A1, + - * /, =, parentheses, SUM,
+// ROUND, IF), so Value2 of a formula cell gives its result. Excel is a host program that is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +14,7 @@ namespace Microsoft.Office.Interop.Excel
         private sealed class XlErr(XlCVError code) : Exception { public readonly int Code = (int)code; }
 
         [ThreadStatic] private static int _depth;
+        private static readonly Regex TextLiteral = new(@"\G""((?:[^""]|"""")*)""");
         private static readonly Regex CellRef = new(@"^\$?([A-Za-z]{1,3})\$?(\d+)$");
         private static readonly Regex Movable = new(@"""(?:[^""]|"""")*""|(?<![A-Za-z0-9_.])(\$?)([A-Za-z]{1,3})(\$?)(\d+)(?![A-Za-z0-9_(])");
         private readonly string _s;
@@ -31,7 +32,7 @@ namespace Microsoft.Office.Interop.Excel
             try
             {
                 var engine = new FormulaEngine(ws, text);
-                object v = engine.Sum();
+                object v = engine.Comparison();
                 if (engine.Peek() != '\0') throw new XlErr(XlCVError.xlErrName);
                 if (v is not Range r) return v;
                 if (r.Count != 1) throw new XlErr(XlCVError.xlErrValue);
@@ -58,6 +59,15 @@ namespace Microsoft.Office.Interop.Excel
             for (int c = col; c > 0; c = (c - 1) / 26) letters = (char)('A' + (c - 1) % 26) + letters;
             return col < 1 || row < 1 ? "#REF!" : m.Groups[1].Value + letters + m.Groups[3].Value + row.ToString(CultureInfo.InvariantCulture);
         });
+
+        /// <summary>a = b: TRUE when both read as the same text, ignoring case.</summary>
+        private object Comparison()
+        {
+            object v = Sum();
+            if (Peek() != '=') return v;
+            _p++;
+            return string.Equals(Text(v), Text(Sum()), StringComparison.OrdinalIgnoreCase);
+        }
 
         private object Sum()
         {
@@ -87,7 +97,8 @@ namespace Microsoft.Office.Interop.Excel
         {
             char c = Peek();
             if (c == '-' || c == '+') { _p++; double v = Number(Unary()); return c == '-' ? -v : v; }
-            if (c == '(') { _p++; object v = Sum(); Expect(')'); return v; }
+            if (c == '(') { _p++; object v = Comparison(); Expect(')'); return v; }
+            if (TextLiteral.Match(_s, _p) is { Success: true } text) { _p += text.Length; return text.Groups[1].Value.Replace("\"\"", "\""); }
             string word = Word();
             if (char.IsDigit(c) || c == '.')
                 return double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : throw new XlErr(XlCVError.xlErrName);
@@ -109,7 +120,7 @@ namespace Microsoft.Office.Interop.Excel
             _p++;
             var args = new List<object>();
             if (Peek() != ')')
-                do args.Add(Sum()); while (Peek() == ',' && ++_p > 0);
+                do args.Add(Comparison()); while (Peek() == ',' && ++_p > 0);
             Expect(')');
             if (name == "SUM")
                 return args.Sum(a => a is not Range r ? Number(a) : r.Worksheet.Cells_.Keys
@@ -117,20 +128,29 @@ namespace Microsoft.Office.Interop.Excel
                     .Sum(k => r.Worksheet.GetValue(k.R, k.C) switch { double d => d, int e => throw new XlErr((XlCVError)e), _ => 0 }));
             if (name == "ROUND" && args.Count == 2 && Number(args[1]) is double n && n >= 0 && n <= 15)
                 return Math.Round(Number(args[0]), (int)n, MidpointRounding.AwayFromZero);
+            if (name == "IF" && args.Count is 2 or 3)
+                return (Value(args[0]) is bool b ? b : Number(args[0]) != 0) ? args[1] : args.Count == 3 ? args[2] : false;
             throw new XlErr(XlCVError.xlErrName);
         }
+
+        /// <summary>A single cell's value instead of its reference; an error value is thrown.</summary>
+        private static object Value(object v)
+        {
+            if (v is Range r)
+                v = r.Count == 1 ? r.Worksheet.GetValue(r.R1, r.C1) : throw new XlErr(XlCVError.xlErrValue);
+            return v is int e ? throw new XlErr((XlCVError)e) : v;
+        }
+
+        private static string Text(object v) => Convert.ToString(Value(v), CultureInfo.InvariantCulture) ?? "";
 
         /// <summary>A value used in arithmetic: empty is 0, TRUE 1, text that reads as a number that number.</summary>
         private static double Number(object v)
         {
-            if (v is Range r)
-                v = r.Count == 1 ? r.Worksheet.GetValue(r.R1, r.C1) : throw new XlErr(XlCVError.xlErrValue);
-            return v switch
+            return Value(v) switch
             {
                 null => 0,
                 double d => d,
                 bool b => b ? 1 : 0,
-                int e => throw new XlErr((XlCVError)e),
                 string s when double.TryParse(s, NumberStyles.Float, CultureInfo.CurrentCulture, out var d) => d,
                 _ => throw new XlErr(XlCVError.xlErrValue),
             };

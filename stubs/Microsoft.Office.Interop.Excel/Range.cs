@@ -1,6 +1,7 @@
 // Stand-in for Excel's object model (Microsoft.Office.Interop.Excel): Range over a sheet's in-memory cells,
 // storing values as Excel does (numbers, enums and dates as double, text as string, empty as null).
-// Formatting members keep their value and render nothing. Excel is a host program that is not rebuilt.
+// Formatting members and data validation keep their value and render nothing. Excel is a host program that is
+// not rebuilt.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -88,8 +89,8 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>The formula of the top-left cell (or its value as text). Setting text that starts with "="
         /// enters a formula; on several cells, relative references move with each cell as in Excel.
-        /// Value2 gives the result of + - * /, parentheses, numbers, references (A1, $A$1, A1:B3,
-        /// Sheet!A1) and SUM / ROUND.</summary>
+        /// Value2 gives the result of + - * /, = (text), parentheses, numbers, "text", references (A1, $A$1,
+        /// A1:B3, Sheet!A1) and SUM / ROUND / IF.</summary>
         public string Formula
         {
             get => Worksheet.Cells_.TryGetValue((R1, C1), out var v) ? v switch
@@ -148,6 +149,7 @@ namespace Microsoft.Office.Interop.Excel
         public object WrapText { get => Format("WrapText", false); set => SetFormat("WrapText", value); }
         public object VerticalAlignment { get => Format("VerticalAlignment", XlVAlign.xlVAlignBottom); set => SetFormat("VerticalAlignment", value); }
         public Font Font => new(this);
+        public Validation Validation => new(this);
         public object AutoFit() => true;
 
         /// <summary>Whole rows (or whole columns) get one outline level more, at most 8, as in Excel.</summary>
@@ -160,6 +162,14 @@ namespace Microsoft.Office.Interop.Excel
             if (Enumerable.Range(from, to - from + 1).Any(i => levels.GetValueOrDefault(i) >= 7))
                 throw XlError.Refused("No more than eight outline levels.");
             for (int i = from; i <= to; i++) levels[i] = levels.GetValueOrDefault(i) + 1;
+            return true;
+        }
+
+        /// <summary>Removes the grouping of the range's rows and columns.</summary>
+        public object ClearOutline()
+        {
+            foreach (int r in Worksheet.RowLevels.Keys.Where(r => r >= R1 && r <= R2).ToList()) Worksheet.RowLevels.Remove(r);
+            foreach (int c in Worksheet.ColumnLevels.Keys.Where(c => c >= C1 && c <= C2).ToList()) Worksheet.ColumnLevels.Remove(c);
             return true;
         }
 
@@ -261,5 +271,24 @@ namespace Microsoft.Office.Interop.Excel
         internal Font(Range r) { _r = r; }
         public object Bold { get => _r.Format("Font.Bold", false); set => _r.SetFormat("Font.Bold", value); }
         public object Size { get => _r.Format("Font.Size", 11.0); set => _r.SetFormat("Font.Size", value); }
+    }
+
+    /// <summary>Data validation, kept with the range like formatting; values written through COM are not checked, as in Excel.</summary>
+    public class Validation
+    {
+        private readonly Range _r;
+        internal Validation(Range r) { _r = r; }
+
+        /// <summary>Refused where a cell of the range has a validation already, as in Excel.</summary>
+        public void Add(XlDVType Type, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)
+        {
+            if (Existing().Count > 0) throw XlError.Refused("The range has a validation already.");
+            _r.SetFormat("Validation", (Type, AlertStyle, Operator, Formula1, Formula2));
+        }
+
+        public void Delete() => Existing().ForEach(k => _r.Worksheet.Formats.Remove(k));
+
+        private List<(int, int, int, int, string)> Existing() => _r.Worksheet.Formats.Keys.Where(k => k.Item5 == "Validation"
+            && k.Item1 <= _r.R2 && k.Item3 >= _r.R1 && k.Item2 <= _r.C2 && k.Item4 >= _r.C1).ToList();
     }
 }

@@ -1,4 +1,5 @@
 using System.Text;
+using Microsoft.Office.Interop.Excel;
 using ZugferdAddIn.GAEB;
 using Xunit;
 
@@ -159,6 +160,22 @@ namespace ZugferdAddIn.Tests
             var item = Assert.Single(doc.GetAllItems());
             Assert.Equal(("01.0020", 3m, 80m, 240m), (item.Ordnungszahl, item.Menge, item.Preis, item.Gesamtpreis));
             Assert.Equal(GAEBTYPE.AUFTRAGSERTEILUNG, doc.GAEBFileType);
+        }
+
+        // A second, shorter import finds the sheet of the first one empty: no old rows, no old grouping
+        [Fact]
+        public void ASecondImportLeavesNoOldRowsOrGroups()
+        {
+            Workbook wb = new Application().Workbooks.Add();
+            Worksheet first = WriteToExcel.GetImportSheet(wb);
+            first.Range["A1", "A5"].Value2 = "01.0010";
+            first.Range["A2", "A5"].EntireRow.Group();
+
+            Worksheet second = WriteToExcel.GetImportSheet(wb);
+
+            Assert.Same(first, second);
+            Assert.Null(second.Range["A5"].Value2);
+            Assert.Equal(1, Convert.ToInt32(second.Range["A3"].OutlineLevel));
         }
 
         // The side window records the imported file, then the import reports the GAEB type

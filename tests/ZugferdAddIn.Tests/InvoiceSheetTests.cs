@@ -52,6 +52,10 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(new object[] { "01.0020", "Türsturz", 3.0, "Stk", 80.0, 240.0 }, Row(rows, 2).Take(6));
             Assert.Null(rows[3, 1]);
             Assert.Equal(InvoiceSheet.GetVateRate(expectedCategory), (decimal)rate);
+
+            // Another category in column I: the rate in H follows, and with it the VAT amount in G and the gross in K
+            sheet.Range["I" + row].Value2 = GeneralData.VATCategoryCodes[20];
+            Assert.Equal(new object[] { 0.0, 0.0, GeneralData.VATCategoryCodes[20], null, 500.0 }, Row((object[,])sheet.Range["G" + row, "K" + row].Value2, 1));
         }
 
         private static IEnumerable<object> Row(object[,] values, int row) =>

@@ -11,6 +11,26 @@ namespace ZugferdAddIn
     public static class WriteToExcel
     {
         public static readonly string SheetName = "GAEBImport";
+        /// <summary>Das Blatt "GAEBImport": ein vorhandenes wird geleert (Werte und Gliederung), damit ein neuer
+        /// Import keine Zeilen und Gruppen des alten übrig lässt; sonst wird es angelegt.</summary>
+        public static Worksheet GetImportSheet(Workbook wb)
+        {
+            foreach (Worksheet sheet in wb.Sheets)
+            {
+                if (sheet.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
+                {
+                    sheet.Cells.ClearOutline();
+                    sheet.Cells.Clear();
+                    return sheet;
+                }
+                else CleanUp.ReleaseCOMObject(sheet);
+            }
+
+            Worksheet ws = (Worksheet)wb.Worksheets.Add();
+            ws.Name = SheetName;
+            return ws;
+        }
+
         public static void WriteGeabExcel(List<object[]> data, WindowLoadingScreen window, List<GroupRange> groupRanges)
         {
             if (data == null || data.Count == 0)
@@ -18,7 +38,6 @@ namespace ZugferdAddIn
 
             Application app = null;
             Workbook wb = null;
-            Sheets sheets = null;
             Worksheet ws = null;
 
             Range cells = null, columnA = null, colD = null, rngTarget = null;
@@ -43,23 +62,7 @@ namespace ZugferdAddIn
 
                 // Get or create target worksheet
                 wb = app.ActiveWorkbook;
-                sheets = wb.Sheets;
-
-                foreach (Worksheet sheet in sheets)
-                {
-                    if (sheet.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
-                    {
-                        ws = sheet;
-                        break;
-                    }
-                    else CleanUp.ReleaseCOMObject(sheet);
-                }
-
-                if (ws == null)
-                {
-                    ws = (Worksheet)wb.Worksheets.Add();
-                    ws.Name = SheetName;
-                }
+                ws = GetImportSheet(wb);
 
                 // Prepare dimensions
                 int rowCount = data.Count;
@@ -186,8 +189,6 @@ namespace ZugferdAddIn
                     CleanUp.ReleaseCOMObject(columnA);
                 if (ws != null)
                     CleanUp.ReleaseCOMObject(ws);
-                if (sheets != null)
-                    CleanUp.ReleaseCOMObject(sheets);
 
                 GC.Collect();
                 GC.WaitForPendingFinalizers();

@@ -91,7 +91,6 @@ public static class InvoiceSheet
                 return;
 
             string vatCategory = GetStandardVATCategory(workbook);
-            decimal vatRate = GetVateRate(GeneralData.VATCategoryCodes.First(x => x.Value == vatCategory).Key);
 
             // Spalten im Importblatt: OZ, Typ, Kategorie, Unterkategorie, Kurztext, Langtext, Menge, Einh., E-Preis, Gesamt
             object[,] values = (object[,])importSheet.Range["A2", "J" + lastRow].Value2;
@@ -100,7 +99,7 @@ public static class InvoiceSheet
             {
                 if (values[row, 2]?.ToString() == "Pos")
                     positions.Add(new[] { values[row, 1], values[row, 5], values[row, 7], values[row, 8], values[row, 9], null, null,
-                        vatRate, vatCategory, "", null, values[row, 6], values[row, 3], values[row, 4] });
+                        null, vatCategory, "", null, values[row, 6], values[row, 3], values[row, 4] });
             }
             if (positions.Count == 0)
                 return;
@@ -113,10 +112,22 @@ public static class InvoiceSheet
             int endRow = StartPOSRow + positions.Count - 1;
             invoiceSheet.Range["A" + StartPOSRow, "N" + endRow].Value2 = table;
 
-            // Relative Bezüge: jede Zeile rechnet mit ihren eigenen Zellen
+            // Relative Bezüge: jede Zeile rechnet mit ihren eigenen Zellen; der USt-Satz folgt der USt-Kategorie in I,
+            // z. B. =IF(I7="7% (Reduziert)",0.07,IF(I7="19% (Normalsatz)",0.19,0))
+            string vatRate = GeneralData.VATCategoryCodes.Where(x => GetVateRate(x.Key) != 0).Aggregate("0", (rest, x) =>
+                FormattableString.Invariant($"IF(I{StartPOSRow}=\"{x.Value}\",{GetVateRate(x.Key)},{rest})"));
             invoiceSheet.Range["F" + StartPOSRow, "F" + endRow].Formula = $"=C{StartPOSRow}*E{StartPOSRow}";
             invoiceSheet.Range["G" + StartPOSRow, "G" + endRow].Formula = $"=F{StartPOSRow}*H{StartPOSRow}";
+            invoiceSheet.Range["H" + StartPOSRow, "H" + endRow].Formula = "=" + vatRate;
             invoiceSheet.Range["K" + StartPOSRow, "K" + endRow].Formula = $"=F{StartPOSRow}+G{StartPOSRow}";
+
+            // Auswahllisten für Einheit (D) und USt-Kategorie (I), getrennt mit ";", dem Listentrennzeichen des deutschen Excel
+            foreach (var (column, list) in new[] { ("D", GeneralData.UnitCodeTypes), ("I", string.Join(";", GeneralData.VATCategories)) })
+            {
+                Validation validation = invoiceSheet.Range[column + StartPOSRow, column + endRow].Validation;
+                validation.Delete();
+                validation.Add(XlDVType.xlValidateList, XlDVAlertStyle.xlValidAlertStop, XlFormatConditionOperator.xlBetween, list);
+            }
         }
         finally
         {

@@ -548,8 +548,9 @@ namespace ZugferdAddIn
             {
                 if (item.PaymentAmount != null)
                 {
-                    exportInvoiceData.TotalAdvancedPaymentAmount += item.PaymentAmount.Value * (1 + item.VATRate / 100);
-                    string strNote = $"Abzüglich Abschlagsrechnung {item.Name}: {item.PaymentAmount} EUR Netto + {item.PaymentAmount * item.VATRate / 100} EUR USt {"= "}{item.PaymentAmount * (1 + item.VATRate / 100)} EUR Brutto.";
+                    decimal grossAmount = item.PaymentAmount.Value * (1 + item.VATRate / 100);
+                    exportInvoiceData.TotalAdvancedPaymentAmount += grossAmount;
+                    string strNote = $"Abzüglich Abschlagsrechnung {item.Name}: {item.PaymentAmount} EUR Netto + {item.PaymentAmount * item.VATRate / 100} EUR USt {"= "}{grossAmount} EUR Brutto.";
                     invoiceDescriptor.AddNote(strNote, s2industries.ZUGFeRD.SubjectCodes.AAB);
                 }
             }

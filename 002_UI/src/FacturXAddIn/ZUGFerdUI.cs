@@ -861,7 +861,6 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         {
             // Werte setzen und Buttons ändern
             svcInvoiceDataService._InvoiceData.IsCheckValid = true;
-            svcInvoiceDataService.SaveInvoiceData();
             RibbonGui?.Invalidate(); // GetVisibleAction invalidieren
 
             // Fenster anzeigen lassen

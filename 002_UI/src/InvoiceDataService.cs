@@ -213,6 +213,8 @@ namespace ZugferdAddIn
             TenderOrLotReference = String.Empty;
             InvoicedObjectIdentifier = String.Empty;
             PaymentTerms = String.Empty;
+            PaymentTermsDays = String.Empty;
+            PaymentTermsPercent = String.Empty;
             DespatchAdviceReference = String.Empty;
             SellerIdentifier = String.Empty;
             InvoicingPeriodStartDate = null;

@@ -37,6 +37,17 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(XlSheetVisibility.xlSheetVeryHidden, sheet.Visible);
         }
 
+        // A new invoice keeps nothing of the old one's payment terms
+        [Fact]
+        public void ResetEmptiesThePaymentTerms()
+        {
+            var data = new InvoiceData { PaymentTerms = "30 Tage netto", PaymentTermsDays = "14", PaymentTermsPercent = "2" };
+
+            data.ResetInvoiceData();
+
+            Assert.Equal(("", "", ""), (data.PaymentTerms, data.PaymentTermsDays, data.PaymentTermsPercent));
+        }
+
         [Fact]
         public void ChargesAndAdvancePaymentsSurviveBesideTheInvoiceSettings()
         {

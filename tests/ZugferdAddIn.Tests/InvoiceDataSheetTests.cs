@@ -48,6 +48,19 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(("", "", ""), (data.PaymentTerms, data.PaymentTermsDays, data.PaymentTermsPercent));
         }
 
+        // Clearing a table clears its own columns, not the next one
+        [Fact]
+        public void ClearingATableLeavesTheNextColumn()
+        {
+            var app = AddInHost.NewExcel();
+            InvoiceDataSheet.WriteTableToSheet(new object[,] { { "ID", "Name", "Frei" }, { 1.0, "AR-1", "x" } }, 2, 3, 10);
+
+            InvoiceDataSheet.ClearSheetData(10, 2);
+
+            var sheet = (Worksheet)app.ActiveWorkbook.Sheets[InvoiceDataSheet.SheetName];
+            Assert.Equal((null, "Frei"), (sheet.Range["K1"].Value2, sheet.Range["L1"].Value2));
+        }
+
         [Fact]
         public void ChargesAndAdvancePaymentsSurviveBesideTheInvoiceSettings()
         {

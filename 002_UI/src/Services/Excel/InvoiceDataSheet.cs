@@ -467,7 +467,7 @@ public static class InvoiceDataSheet
 
             columns ??= sheet.Columns;
             fromCell = columns[startColumn]!;
-            toCell = columns[startColumn + columCount]!;
+            toCell = columns[startColumn + columCount - 1]!;
             targetRange = sheet.Range[fromCell, toCell];
             targetRange.Clear();
         }

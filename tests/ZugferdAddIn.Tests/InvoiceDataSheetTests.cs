@@ -61,6 +61,16 @@ namespace ZugferdAddIn.Tests
             Assert.Equal((null, "Frei"), (sheet.Range["K1"].Value2, sheet.Range["L1"].Value2));
         }
 
+        // A table that cannot be written reaches the caller as an error, not as saved
+        [Fact]
+        public void AFailedWriteIsNotTakenForSaved()
+        {
+            AddInHost.NewExcel();
+
+            Assert.ThrowsAny<Exception>(() => InvoiceDataSheet.FillInvoiceDataToSheet(new object[0, 2], null, 1));
+            Assert.ThrowsAny<Exception>(() => InvoiceDataSheet.WriteTableToSheet(new object[0, 3], 0, 3, 10));
+        }
+
         [Fact]
         public void ChargesAndAdvancePaymentsSurviveBesideTheInvoiceSettings()
         {

@@ -70,9 +70,6 @@ public static class InvoiceDataSheet
             targetRange = sheet.Range[topLeftCell, bottomRightCell];
             targetRange.Value2 = dataArray;
         }
-        catch
-        {
-        }
         finally
         {
             if (targetRange != null)
@@ -221,9 +218,6 @@ public static class InvoiceDataSheet
                 }
             }
         }
-        catch
-        {
-        }
         finally
         {
             if (rngData != null)
@@ -370,9 +364,6 @@ public static class InvoiceDataSheet
             targetRange = sheet.Range[topLeftCell, bottomRightCell];
             targetRange.Value2 = dataArray;
         }
-        catch
-        {
-        }
         finally
         {
             if (targetRange != null)
@@ -471,9 +462,6 @@ public static class InvoiceDataSheet
             targetRange = sheet.Range[fromCell, toCell];
             targetRange.Clear();
         }
-        catch
-        {
-        }
         finally
         {
             CleanUp.ReleaseCOMObject(targetRange);
@@ -545,9 +533,6 @@ public static class InvoiceDataSheet
                 valuesArray = new object[1, 1];
                 valuesArray[0, 0] = val;
             }
-        }
-        catch
-        {
         }
         finally
         {

@@ -36,7 +36,7 @@ public static class InvoiceDataSheet
 
             sheets = wb.Sheets;
             bool sheetFound = false;
-            foreach (Worksheet s in sheets)
+            foreach (Worksheet s in sheets.OfType<Worksheet>())
             {
                 if (s.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -148,7 +148,7 @@ public static class InvoiceDataSheet
             sheets = wb.Sheets;
 
             bool sheetFound = false;
-            foreach (Worksheet s in sheets)
+            foreach (Worksheet s in sheets.OfType<Worksheet>())
             {
                 if (s.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -281,7 +281,7 @@ public static class InvoiceDataSheet
             }
 
             sheets = workbook.Sheets;
-            foreach (Worksheet ws in sheets)
+            foreach (Worksheet ws in sheets.OfType<Worksheet>())
             {
                 if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -330,7 +330,7 @@ public static class InvoiceDataSheet
 
             sheets = wb.Sheets;
             bool sheetFound = false;
-            foreach (Worksheet s in sheets)
+            foreach (Worksheet s in sheets.OfType<Worksheet>())
             {
                 if (s.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -439,7 +439,7 @@ public static class InvoiceDataSheet
 
             sheets = wb.Sheets;
             bool sheetFound = false;
-            foreach (Worksheet s in sheets)
+            foreach (Worksheet s in sheets.OfType<Worksheet>())
             {
                 if (s.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {
@@ -491,7 +491,7 @@ public static class InvoiceDataSheet
 
             sheets = wb.Sheets;
             bool sheetFound = false;
-            foreach (Worksheet ws in sheets)
+            foreach (Worksheet ws in sheets.OfType<Worksheet>())
             {
                 if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {

@@ -271,13 +271,15 @@ public static class InvoiceDataSheet
         }
 
         var workbook = app.ActiveWorkbook;
+        Workbooks? workbooks = null;
         Worksheet? sheet = null;
         Sheets? sheets = null;
         try
         {
             if (workbook == null)
             {
-                workbook = app.Workbooks.Add();
+                workbooks = app.Workbooks;
+                workbook = workbooks.Add();
             }
 
             sheets = workbook.Sheets;
@@ -307,6 +309,7 @@ public static class InvoiceDataSheet
         {
             CleanUp.ReleaseCOMObject(sheet);
             CleanUp.ReleaseCOMObject(sheets);
+            CleanUp.ReleaseCOMObject(workbooks);
         }
     }
 

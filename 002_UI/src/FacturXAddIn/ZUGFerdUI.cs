@@ -893,7 +893,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
     {
         if (POSNumbersPresent())
         {
-            IServiceProvider scopedProvider = WorkbookScopeManager.GetProviderAndAddReference(wbID);
+            IServiceProvider scopedProvider = WorkbookScopeManager.GetProvider(wbID);
             InvoiceDataService invoiceService = scopedProvider.GetRequiredService<InvoiceDataService>();
             CompanyDataService companyService = scopedProvider.GetRequiredService<CompanyDataService>();
             AdditionalChargesDataService chargesService = scopedProvider.GetRequiredService<AdditionalChargesDataService>();

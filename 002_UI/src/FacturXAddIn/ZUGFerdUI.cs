@@ -486,7 +486,10 @@ public class ZUGFerdUI : ExcelRibbon
 
     public void ShowSideWindow(IRibbonControl _control, string wbID, IntPtr ownerHwnd)
     {
-        IServiceProvider scopedProvider = WorkbookScopeManager.GetProviderAndAddReference(wbID);
+        // Das Seitenfenster hält eine Referenz auf den Scope der Mappe, bis es endgültig geschlossen wird
+        IServiceProvider scopedProvider = _sideWindows.ContainsKey(wbID)
+            ? WorkbookScopeManager.GetProvider(wbID)
+            : WorkbookScopeManager.GetProviderAndAddReference(wbID);
         scopedProvider.GetRequiredService<ImportManagerService>();
 
         if (!_sideWindows.ContainsKey(wbID))
@@ -510,6 +513,7 @@ public class ZUGFerdUI : ExcelRibbon
                 else
                 {
                     _sideWindows.Remove(wbID);
+                    WorkbookScopeManager.ReleaseReference(wbID);
                 }
 
                 ExcelAsyncUtil.QueueAsMacro(() =>

@@ -807,8 +807,10 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
 
         string checkToggleButtonId = "BtnCheck";
 
-        // IServiceProvider holen, passend zu dieser Workbook-Instanz
-        IServiceProvider scopedProvider = WorkbookScopeManager.GetProviderAndAddReference(wbID);
+        // IServiceProvider holen, passend zu dieser Workbook-Instanz; das Fenster hält eine Referenz, bis es endgültig geschlossen wird
+        IServiceProvider scopedProvider = _checkWindows.ContainsKey(wbID)
+            ? WorkbookScopeManager.GetProvider(wbID)
+            : WorkbookScopeManager.GetProviderAndAddReference(wbID);
         InvoiceDataService svcInvoiceDataService = scopedProvider.GetRequiredService<InvoiceDataService>();
 
         // Prüfen ob das Fenster existiert oder noch geöffnet werden muss
@@ -841,6 +843,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
                 else
                 {
                     _checkWindows.Remove(wbID);
+                    WorkbookScopeManager.ReleaseReference(wbID);
                 }
 
                 // Ribbon-Button aktualisieren

@@ -1062,6 +1062,13 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
 
     public void OnLicenseButtonClick(IRibbonControl control)
     {
+        // Das zuvor nur verborgene Fenster endgültig schließen, bevor ein neues entsteht
+        if (licenseWindow != null)
+        {
+            licenseWindow.Tag = "ClosingByExcel";
+            licenseWindow.Close();
+        }
+
         WindowLicenseViewModel viewModel = new WindowLicenseViewModel();
         licenseWindow = new WindowLicense(viewModel);
         new WindowInteropHelper(licenseWindow).Owner = ExcelDnaUtil.WindowHandle;

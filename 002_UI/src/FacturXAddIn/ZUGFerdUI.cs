@@ -413,6 +413,7 @@ public class ZUGFerdUI : ExcelRibbon
                 sheetToDelete.Delete();
                 if (sheetToDelete != null)
                     CleanUp.ReleaseCOMObject(sheetToDelete);
+                sheetToDelete = null;
             }
 
             cells = firstSheet.Cells;

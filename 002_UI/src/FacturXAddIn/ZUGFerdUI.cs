@@ -1091,17 +1091,17 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         {
             WindowAboutViewModel viewModel = new WindowAboutViewModel();
             _aboutWindow = new WindowAbout(viewModel);
+            _aboutWindow.Closing += (s, e) =>
+            {
+                if (_aboutWindow.Tag?.ToString() != "ClosingByExcel")
+                {
+                    e.Cancel = true;
+                    _aboutWindow.Hide();
+                }
+            };
         }
 
         new WindowInteropHelper(_aboutWindow).Owner = ExcelDnaUtil.WindowHandle;
-        _aboutWindow.Closing += (s, e) =>
-        {
-            if (_aboutWindow.Tag?.ToString() != "ClosingByExcel")
-            {
-                e.Cancel = true;
-                _aboutWindow.Hide();
-            }
-        };
         _aboutWindow.ShowDialog();
     }
 

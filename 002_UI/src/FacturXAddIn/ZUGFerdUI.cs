@@ -1186,7 +1186,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         try
         {
             cells = posSheet.Cells;
-            lastCell = cells.Find("*", posSheet.Cells[1, 1], SearchDirection: XlSearchDirection.xlPrevious);
+            lastCell = cells.Find("*", posSheet.Cells[1, 1], SearchOrder: XlSearchOrder.xlByRows, SearchDirection: XlSearchDirection.xlPrevious);
 
             if (lastCell != null && lastCell.Row >= startRow)
             {

@@ -120,6 +120,28 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(2, merged.GetAllItems().Count);
         }
 
+        // A position after a closed top-level group goes into a flat group of its own
+        [Fact]
+        public void Gaeb2000_PositionAfterAClosedTopLevelGroup()
+        {
+            string p83 = Write("flach.p83", """
+                #begin[LVBereich]
+                [Bez]Rohbau[end]
+                #begin[Position]
+                [OZ]01.0010[end]
+                #end[Position]
+                #end[LVBereich]
+                #begin[Position]
+                [OZ]02.0010[end]
+                #end[Position]
+                """);
+
+            GAEBDocument doc = _parser.ParseGAEBFile(p83);
+
+            Assert.Equal(new[] { "Rohbau", "Leistungsverzeichnis (Flach)" }, doc.TopLevelGroups.Select(g => g.Titel));
+            Assert.Equal("02.0010", doc.TopLevelGroups[1].Items.Single().Ordnungszahl);
+        }
+
         private static string GaebXml(string items) =>
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<GAEB xmlns=\"http://www.gaeb.de/GAEB_DA_XML/DA83/3.3\"><Award><BoQ><BoQBody>" +
             "<BoQCtgy RNoPart=\"01\"><LblTx>Rohbau</LblTx><BoQBody><Itemlist>" + items + "</Itemlist></BoQBody></BoQCtgy>" +

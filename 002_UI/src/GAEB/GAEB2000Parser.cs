@@ -137,17 +137,15 @@ namespace ZugferdAddIn.GAEB
                             ctx.GroupStack.Peek().Items.Add(ctx.CurrentItem);
                         else
                         {
-                            if (ctx.Document.TopLevelGroups.Count == 0)
+                            // Outside any group, also after a closed top-level group: a flat group of its own
+                            GAEBDocument.GAEBGroup defaultGroup = new GAEBDocument.GAEBGroup
                             {
-                                GAEBDocument.GAEBGroup defaultGroup = new GAEBDocument.GAEBGroup
-                                {
-                                    Titel = "Leistungsverzeichnis (Flach)",
-                                    OZ = "LV",
-                                    ElementType = "root"
-                                };
-                                ctx.Document.TopLevelGroups.Add(defaultGroup);
-                                ctx.GroupStack.Push(defaultGroup);
-                            }
+                                Titel = "Leistungsverzeichnis (Flach)",
+                                OZ = "LV",
+                                ElementType = "root"
+                            };
+                            ctx.Document.TopLevelGroups.Add(defaultGroup);
+                            ctx.GroupStack.Push(defaultGroup);
                             ctx.GroupStack.Peek().Items.Add(ctx.CurrentItem);
                         }
                     }

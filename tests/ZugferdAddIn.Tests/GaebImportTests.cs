@@ -142,6 +142,16 @@ namespace ZugferdAddIn.Tests
             Assert.Equal("02.0010", doc.TopLevelGroups[1].Items.Single().Ordnungszahl);
         }
 
+        [Theory]
+        [InlineData("12.5")]
+        [InlineData("12,500")]
+        public void Gaeb2000_QuantityWithDotOrComma(string quantity)
+        {
+            string p83 = Write("menge.p83", "#begin[Position]\n[OZ]0010[end]\n[Menge]" + quantity + "[end]\n#end[Position]\n");
+
+            Assert.Equal(12.5m, Item(_parser.ParseGAEBFile(p83), "0010").Menge);
+        }
+
         private static string GaebXml(string items) =>
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<GAEB xmlns=\"http://www.gaeb.de/GAEB_DA_XML/DA83/3.3\"><Award><BoQ><BoQBody>" +
             "<BoQCtgy RNoPart=\"01\"><LblTx>Rohbau</LblTx><BoQBody><Itemlist>" + items + "</Itemlist></BoQBody></BoQCtgy>" +

@@ -175,10 +175,11 @@ namespace ZugferdAddIn.GAEB
         {
             if (string.IsNullOrWhiteSpace(input)) return null;
 
-            if (decimal.TryParse(input, NumberStyles.Any, DeCulture, out decimal result))
+            // A dot as decimal separator first (no thousands separators), then the German form
+            if (decimal.TryParse(input, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal result))
                 return result;
 
-            if (decimal.TryParse(input, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
+            if (decimal.TryParse(input, NumberStyles.Any, DeCulture, out result))
                 return result;
 
             return null;

@@ -141,7 +141,7 @@ namespace ZugferdAddIn.GAEB
                         string upRaw = (upEl?.Value ?? "").Trim();
                         string itRaw = (itEl?.Value ?? "").Trim();
 
-                        decimal up = 0m, it = 0m;
+                        decimal? up = null, it = null;
 
                         if (!string.IsNullOrWhiteSpace(upRaw))
                             up = ParseDecimalFlexible(upRaw);

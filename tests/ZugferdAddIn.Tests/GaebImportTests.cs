@@ -66,6 +66,17 @@ namespace ZugferdAddIn.Tests
         }
 
         [Fact]
+        public void Gaeb90_D83KeepsABasePosition()
+        {
+            string d83 = Write("grund.d83", string.Join("\r\n",
+                Rec("00", (62, "11PPPP")),
+                Rec("22", (2, "010010"), (23, "00000012500"), (34, "M2")),
+                Rec("99")));
+
+            Assert.Equal(GAEBItemType.Grundposition, Item(_parser.ParseGAEBFile(d83), "01.0010").Typ);
+        }
+
+        [Fact]
         public void Gaeb2000_P83GivesGroupsAndPositions_P84AddsThePrices()
         {
             string p83 = Write("lv.p83", """

@@ -115,6 +115,7 @@ namespace ZugferdAddIn.GAEB
                         HandleSubGroup(line, groupStack, 0, "10", _currentDoc);
                         break;
                     case "21": // Normalposition
+                    case "22": // Grundposition
                     case "20": // Hinweis
                         if (_isD84 || _isD86)
                         {

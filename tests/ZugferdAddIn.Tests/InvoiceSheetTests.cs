@@ -8,7 +8,7 @@ namespace ZugferdAddIn.Tests
     [Collection(ExcelCollection.Name)]
     public class InvoiceSheetTests
     {
-        // The sheet "GAEBImport" as the GAEB import writes it: a header row, then groups, positions and notes
+        // The sheet "GAEBImport" as the GAEB import writes it: a header row, then groups, positions (also a base position) and notes
         private static Workbook WorkbookWithImport()
         {
             Workbook wb = AddInHost.NewExcel().ActiveWorkbook;
@@ -20,7 +20,7 @@ namespace ZugferdAddIn.Tests
                 { "01", "Gruppe", "Leistungsverzeichnis", "Rohbau", "Rohbau", "", null, "", null, null },
                 { "01.0010", "Pos", "Leistungsverzeichnis", "Rohbau", "Mauerwerk", "KS 24 cm", 12.5m, "m²", 40m, 500m },
                 { "01.0015", "Hinweis", "Leistungsverzeichnis", "Rohbau", "Hinweis zur Ausführung", "", null, "", null, null },
-                { "01.0020", "Pos", "Leistungsverzeichnis", "Rohbau", "Türsturz", "", 3m, "Stk", 80m, 240m },
+                { "01.0020", "Grund.Pos", "Leistungsverzeichnis", "Rohbau", "Türsturz", "", 3m, "Stk", 80m, 240m },
             };
             return wb;
         }

@@ -68,7 +68,7 @@ public static class InvoiceSheet
         }
     }
 
-    /// <summary>Schreibt je Positionszeile ("Pos") des Blatts "GAEBImport" eine Rechnungszeile mit Formeln.</summary>
+    /// <summary>Schreibt je Positionszeile ("Pos", "Alt.Pos", "Grund.Pos") des Blatts "GAEBImport" eine Rechnungszeile mit Formeln.</summary>
     public static void FillInvoiceSheet()
     {
         Application app = (Application)ExcelDnaUtil.Application;
@@ -97,7 +97,7 @@ public static class InvoiceSheet
             var positions = new List<object[]>();
             for (int row = 1; row <= values.GetLength(0); row++)
             {
-                if (values[row, 2]?.ToString() == "Pos")
+                if (values[row, 2]?.ToString() is "Pos" or "Alt.Pos" or "Grund.Pos")
                     positions.Add(new[] { values[row, 1], values[row, 5], values[row, 7], values[row, 8], values[row, 9], null, null,
                         null, vatCategory, "", null, values[row, 6], values[row, 3], values[row, 4] });
             }

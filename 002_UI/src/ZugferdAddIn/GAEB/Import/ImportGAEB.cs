@@ -209,7 +209,7 @@ namespace ZugferdAddIn.GAEB
                     rows.Add(new object[]
                     {
                         item.Ordnungszahl ?? "",
-                        item.IsHinweis ? "Hinweis" : "Pos",
+                        typ,
                         kategorie ?? "",
                         unterkategorie ?? "",
                         item.Kurztext,

@@ -400,6 +400,7 @@ namespace ZugferdAddIn.GAEB
                     if (sa != "23" || _isD84 || _isD86) {
                         item.Preis = ParseDecimal(line.GetFixedText(COL_POS_EP_START, COL_POS_EP_LEN), 3);
                     }
+                    else item.Preis = null;
                     
                     item.Gesamtpreis = ParseDecimal(line.GetFixedText(COL_POS_GP_START, COL_POS_GP_LEN), 2);
                     

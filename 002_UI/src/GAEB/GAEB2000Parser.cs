@@ -78,7 +78,8 @@ namespace ZugferdAddIn.GAEB
             result.Replace("{", "").Replace("}", "");
 
             string cleaned = Regex.Replace(result.ToString(), @"\\[a-z0-9\-]+\s?", "", RegexOptions.IgnoreCase | RegexOptions.Compiled);
-            return Regex.Replace(cleaned, @"\s+", " ", RegexOptions.Compiled).Trim();
+            // Collapse whitespace, but keep the newlines and tabs of \line and \tab
+            return Regex.Replace(cleaned, @"[^\S\r\n\t]+", " ", RegexOptions.Compiled).Trim();
         }
 
         internal static TagDefinition Get(string tagName)

@@ -222,7 +222,8 @@ namespace ZugferdAddIn.GAEB
 
                     if (totalLength > 0)
                     {
-                        int percent = (int)((processedLength * 100) / totalLength);
+                        // The length counts two characters per line ending, so it may pass the file length
+                        int percent = (int)Math.Min(100, (processedLength * 100) / totalLength);
                         if (percent > lastReportedPercent)
                         {
                             progress?.Report(percent);

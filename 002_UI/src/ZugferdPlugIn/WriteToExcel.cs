@@ -15,7 +15,7 @@ namespace ZugferdAddIn
         /// Import keine Zeilen und Gruppen des alten übrig lässt; sonst wird es angelegt.</summary>
         public static Worksheet GetImportSheet(Workbook wb)
         {
-            foreach (Worksheet sheet in wb.Sheets)
+            foreach (Worksheet sheet in wb.Worksheets)
             {
                 if (sheet.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
                 {

@@ -29,6 +29,7 @@ namespace ZugferdAddIn
         {
             AllowedExtensions.Clear();
             AllowedExtensions.AddRange(SupportedExtensions);
+            CurrentGAEBExtension.Clear();
             CurrentGAEBExtension.AddRange(SupportedExtensions);
 
             if (Is86FileImported || IsPDFFileImported || (Is84FileImported && Is83FileImported))

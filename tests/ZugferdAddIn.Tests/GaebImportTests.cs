@@ -175,14 +175,16 @@ namespace ZugferdAddIn.Tests
                 "<Item RNoPart=\"0010\"><Qty>12.500</Qty><QU>m2</QU><Description><CompleteText>" +
                 "<DetailTxt><Text>Kalksandstein</Text></DetailTxt><OutlineText><OutlTxt><TextOutlTxt>Mauerwerk KS 24 cm</TextOutlTxt></OutlTxt></OutlineText>" +
                 "</CompleteText></Description></Item>" +
-                "<Item RNoPart=\"0020\"><Qty>3</Qty><QU>Stk</QU></Item><Item RNoPart=\"0030\"><Qty>2</Qty><QU>Stk</QU></Item>"));
-            string x84 = Write("lv.x84", GaebXml("<Item RNoPart=\"0020\"><UP>80.00</UP><IT>240.00</IT></Item><Item RNoPart=\"0030\"><UP>50.00</UP></Item>"));
+                "<Item RNoPart=\"0020\"><Qty>3</Qty><QU>Stk</QU></Item><Item RNoPart=\"0030\"><Qty>2</Qty><QU>Stk</QU></Item>" +
+                "<Item RNoPart=\"0040\"><QU>psch</QU></Item>"));
+            string x84 = Write("lv.x84", GaebXml("<Item RNoPart=\"0020\"><UP>80.00</UP><IT>240.00</IT></Item><Item RNoPart=\"0030\"><UP>50.00</UP></Item>" +
+                "<Item RNoPart=\"0040\"><UP>20.00</UP><IT>60.00</IT></Item>"));
 
             GAEBDocument doc = _parser.ParseGAEBFile(x83);
 
             var area = Assert.Single(doc.TopLevelGroups.Single().SubGroups);
             Assert.Equal(("01", "Rohbau"), (area.OZ, area.Titel));
-            Assert.Equal(new[] { "01.0010", "01.0020", "01.0030" }, area.Items.Select(i => i.Ordnungszahl));
+            Assert.Equal(new[] { "01.0010", "01.0020", "01.0030", "01.0040" }, area.Items.Select(i => i.Ordnungszahl));
             var wall = Item(doc, "01.0010");
             Assert.Equal(("Mauerwerk KS 24 cm", "Kalksandstein", 12.5m, "m2"), (wall.Kurztext, wall.Langtext, wall.Menge, wall.Einheit));
 
@@ -190,8 +192,9 @@ namespace ZugferdAddIn.Tests
 
             Assert.Equal((80m, 240m), (Item(merged, "01.0020").Preis, Item(merged, "01.0020").Gesamtpreis));
             Assert.Equal((50m, 100m), (Item(merged, "01.0030").Preis, Item(merged, "01.0030").Gesamtpreis)); // the total from the quantity
+            Assert.Equal(3m, Item(merged, "01.0040").Menge); // the quantity from the total
             Assert.Null(Item(merged, "01.0010").Preis);
-            Assert.Equal(3, merged.GetAllItems().Count);
+            Assert.Equal(4, merged.GetAllItems().Count);
         }
 
         [Fact]

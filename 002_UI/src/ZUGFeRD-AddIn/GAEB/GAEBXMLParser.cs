@@ -124,7 +124,7 @@ namespace ZugferdAddIn.GAEB
                         var qty = itemElement.Elements().FirstOrDefault(e => e.Name.LocalName == "Qty");
                         var qu = itemElement.Elements().FirstOrDefault(e => e.Name.LocalName == "QU");
 
-                        decimal mVal = ParseDecimalFlexible((qty?.Value ?? "").Trim());
+                        decimal? mVal = qty != null ? ParseDecimalFlexible(qty.Value.Trim()) : null;
                         string unit = (qu?.Value ?? "").Trim();
                         string oz = BuildPosFromRNoPartChain(itemElement);
                         if (string.IsNullOrWhiteSpace(oz))

@@ -160,7 +160,8 @@ namespace ZugferdAddIn.UI.ViewModel
                 if (MessageBox.Show(MessageTexts.SaveCompanyProfile_Text + " " + _invoiceDataService._InvoiceData.UsedCompanyProfile + "?", MessageTexts.SaveCompanyProfile_Title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                     _companyDataService.SaveCompanyData();
 
-                _invoiceDataService._InvoiceData.UsedCompanyProfile = CompanyProfiles[value];
+                if (value >= 0 && value < CompanyProfiles.Count)
+                    _invoiceDataService._InvoiceData.UsedCompanyProfile = CompanyProfiles[value];
                 _companyDataService.LoadCompanyData();
 
                 OnPropertyChanged(string.Empty);

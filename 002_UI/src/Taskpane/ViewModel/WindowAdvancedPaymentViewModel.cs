@@ -160,8 +160,13 @@ namespace ZugferdAddIn.UI.ViewModel
             {
                 if (PaymentDate != null)
                 {
+                    // An amount that does not parse is emptied, so its error text shows and nothing is saved
+                    if (!decimal.TryParse(_textPaymentAmount, out var _TextPaymentAmount))
+                    {
+                        TextPaymentAmount = string.Empty;
+                        return;
+                    }
                     ShowValidationErrors = false;
-                    decimal.TryParse(_textPaymentAmount, out var _TextPaymentAmount);
                     var newItem = new AdvancedPaymentItem
                     {
                         AdvancedPaymentID = GetNewAdvancedPaymentID(),

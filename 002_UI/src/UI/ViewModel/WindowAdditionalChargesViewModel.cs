@@ -228,10 +228,13 @@ namespace ZugferdAddIn.UI.ViewModel
             !string.IsNullOrWhiteSpace(_textChargePercentage) &&
             !string.IsNullOrWhiteSpace(_textChargeReason))
             {
+                // Values that do not parse are emptied, so their error texts show and nothing is saved
+                if (!decimal.TryParse(_textChargeAmount, out var _TextChargeAmount)) TextChargeAmount = string.Empty;
+                if (!decimal.TryParse(_textChargeBasePrice, out var _TextChargeBasePrice)) TextChargeBasePrice = string.Empty;
+                if (!decimal.TryParse(_textChargePercentage, out var _TextChargePercentage)) TextChargePercentage = string.Empty;
+                if (string.IsNullOrEmpty(_textChargeAmount) || string.IsNullOrEmpty(_textChargeBasePrice) || string.IsNullOrEmpty(_textChargePercentage))
+                    return;
                 ShowValidationErrors = false;
-                decimal.TryParse(_textChargeAmount, out var _TextChargeAmount);
-                decimal.TryParse(_textChargeBasePrice, out var _TextChargeBasePrice);
-                decimal.TryParse(_textChargePercentage, out var _TextChargePercentage);
                 var newItem = new AdditionalChargeItem
                 {
                     ChargeID = GetNewChargeID(),

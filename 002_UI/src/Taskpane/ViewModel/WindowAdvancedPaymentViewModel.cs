@@ -193,7 +193,7 @@ namespace ZugferdAddIn.UI.ViewModel
         {
             if (AdvancedPayments.Count > 0)
             {
-                return AdvancedPayments.Count + 1;
+                return AdvancedPayments.Max(p => p.AdvancedPaymentID) + 1;
             }
             else
             {

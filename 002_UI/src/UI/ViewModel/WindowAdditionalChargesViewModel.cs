@@ -261,7 +261,7 @@ namespace ZugferdAddIn.UI.ViewModel
         {
             if (AdditionalCharges.Count > 0)
             {
-                return AdditionalCharges.Count + 1;
+                return AdditionalCharges.Max(c => c.ChargeID) + 1;
             }
             else
             {

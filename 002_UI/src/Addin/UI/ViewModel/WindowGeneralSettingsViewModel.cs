@@ -568,6 +568,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(selectedDllPath);
                     string newDLLPath = Path.Combine(folderPath, fileNameWithoutExtension + ".dll");
 
+                    Directory.CreateDirectory(folderPath);
                     File.Copy(selectedDllPath, newDLLPath, true);
                 }
                 catch (Exception ex)

@@ -161,9 +161,20 @@ public class WindowCheckViewModel : ObservableObject
             StatusText = FormTexts.CheckWindow_Success;
     }
 
-    private void ExecuteShow(object parameter)
+    private async void ExecuteShow(object parameter)
     {
-        _ = ValidateData();
+        try
+        {
+            await ValidateData();
+        }
+        catch (Exception ex)
+        {
+            IsChecking = false;
+            IsLoading = false;
+            HasErrors = true;
+            ResultMessage = MessageTexts.Validator_ValidationResult_CriticalError + " " + ex.Message;
+            StatusText = FormTexts.CheckWindow_Failed;
+        }
     }
 
     private void OpenReport(object paramer)

@@ -467,6 +467,7 @@ namespace ZugferdAddIn.UI.ViewModel
             catch (Exception ex)
             {
                 MessageBox.Show("Die Vorschaudatei konnte nicht geöffnet werden. Fehler: " + ex.Message, "Fehler", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
             }
 
 

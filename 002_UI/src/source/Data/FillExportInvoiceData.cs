@@ -97,9 +97,6 @@ public static class FillExportInvoiceData
                 }
             }
         }
-        catch (Exception)
-        {
-        }
         finally
         {
             MessageFilter.Revoke();

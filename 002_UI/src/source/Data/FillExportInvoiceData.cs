@@ -64,6 +64,7 @@ public static class FillExportInvoiceData
             lastCell = cells.Find(
                 "*",
                 wsInvoice.Cells[1, 1],
+                SearchOrder: XlSearchOrder.xlByRows,
                 SearchDirection: XlSearchDirection.xlPrevious
             );
             if (lastCell != null && lastCell.Row >= startRow)

@@ -8,7 +8,7 @@ namespace ZugferdAddIn.Tests
 {
     public class ExportTests
     {
-        private static ExportData SampleInvoice()
+        private static ExportData SampleInvoice(Action<InvoiceData> change = null)
         {
             var company = new CompanyData
             {
@@ -20,6 +20,7 @@ namespace ZugferdAddIn.Tests
                 InvoiceNumber = "R-2026-010", InvoiceDate = new DateTime(2026, 3, 1), BuyerName = "Stadt Musterhausen",
                 BuyerStreetName = "Rathausplatz 1", BuyerPostCode = "12345", BuyerCityName = "Musterhausen", LeitwegID = "991-33333TEST-33"
             };
+            change?.Invoke(invoice);
             var settings = new GeneralSettings { SelectedExportProfil = ExportProfileType.XRechnung };
             var charges = new AdditionalChargesData();
             charges.AddAdditionalCharge(new AdditionalChargeItem { ChargeType = "Zuschlag", ChargeAmount = 100m, ChargeReason = "Eilzuschlag" });
@@ -35,11 +36,7 @@ namespace ZugferdAddIn.Tests
         [InlineData(ZUGFeRDFormats.UBL, "AccountingSupplierParty", "AccountingCustomerParty", "AllowanceCharge", "TaxInclusiveAmount", "PayableAmount")]
         public void InvoiceXmlCarriesPartiesLeitwegIdChargesAndTotals(ZUGFeRDFormats format, string seller, string buyer, string charge, string total, string due)
         {
-            InvoiceDescriptor descriptor = SampleInvoice().ExportDataDescriptor();
-            var xml = new MemoryStream();
-            descriptor.Save(xml, ZUGFeRDVersion.Version23, Profile.XRechnung, format);
-            xml.Position = 0;
-            XDocument doc = XDocument.Load(xml);
+            XDocument doc = Xml(SampleInvoice(), format);
 
             Assert.Contains("Baumuster AG", Leaves(doc, seller));
             Assert.Contains("Stadt Musterhausen", Leaves(doc, buyer));
@@ -47,6 +44,31 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(2, doc.Descendants().Count(e => e.Name.LocalName == charge));
             Assert.Equal(95.20m, decimal.Parse(Single(doc, total), System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(47.60m, decimal.Parse(Single(doc, due), System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        // Without a Leitweg-ID the buyer's e-mail address is the buyer's electronic address, also beside a VAT identifier
+        [Theory]
+        [InlineData(ZUGFeRDFormats.CII, "BuyerTradeParty", "URIID")]
+        [InlineData(ZUGFeRDFormats.UBL, "AccountingCustomerParty", "EndpointID")]
+        public void BuyerEmailStaysTheElectronicAddressBesideAVatIdentifier(ZUGFeRDFormats format, string buyer, string address)
+        {
+            XDocument doc = Xml(SampleInvoice(i =>
+            {
+                i.LeitwegID = null; i.BuyerIdentifier = "4000001000005";
+                i.BuyerContactEmailAddress = "rechnung@stadt-musterhausen.de"; i.BuyerVATIdentifier = "DE987654321";
+            }), format);
+
+            XElement endpoint = doc.Descendants().First(e => e.Name.LocalName == buyer).Descendants()
+                .Single(e => e.Name.LocalName == address && e.Attribute("schemeID") != null);
+            Assert.Equal(("rechnung@stadt-musterhausen.de", "EM"), (endpoint.Value, endpoint.Attribute("schemeID").Value));
+        }
+
+        private static XDocument Xml(ExportData data, ZUGFeRDFormats format)
+        {
+            var xml = new MemoryStream();
+            data.ExportDataDescriptor().Save(xml, ZUGFeRDVersion.Version23, Profile.XRechnung, format);
+            xml.Position = 0;
+            return XDocument.Load(xml);
         }
 
         private static IEnumerable<string> Leaves(XDocument doc, string parent) =>

@@ -631,7 +631,7 @@ namespace ZugferdAddIn
             {
                 invoiceDescriptor.SetBuyerElectronicAddress(invoiceData.LeitwegID, s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.Leitweg_ID);
             }
-            else if (!string.IsNullOrWhiteSpace(invoiceData.BuyerVATIdentifier))
+            else if (invoiceDescriptor.BuyerElectronicAddress == null && !string.IsNullOrWhiteSpace(invoiceData.BuyerVATIdentifier))
             {
                 invoiceDescriptor.SetBuyerElectronicAddress(invoiceData.BuyerVATIdentifier,
                                 s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.FC);

@@ -57,5 +57,12 @@ namespace ZugferdAddIn.Tests
 
             Assert.Equal(invalid, flagged);
         }
+
+        // A loaded cell holds an enum as a number (double) or, typed in, as its name
+        [Theory]
+        [InlineData(6d)]
+        [InlineData("XRechnung")]
+        public void LoadedCellConvertsToAnEnum(object cell) =>
+            Assert.Equal(ExportProfileType.XRechnung, ConvertImportValueExcel.ConvertValue(cell, typeof(ExportProfileType)));
     }
 }

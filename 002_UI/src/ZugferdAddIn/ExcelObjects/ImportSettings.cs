@@ -37,7 +37,7 @@ public static class ConvertImportValueExcel
             return Convert.ToDecimal(value);
         }
 
-        // Enum: Werte, die als double kommen, über ihren Zahlenwert umwandeln
+        // Enum: Werte, die als double kommen, über ihren Zahlenwert umwandeln, Text über Namen oder Zahl
         if (underlying.IsEnum)
         {
             // Falls der Wert als double kommt (wie häufig bei Excel-Zellen)
@@ -45,6 +45,7 @@ public static class ConvertImportValueExcel
             {
                 return Enum.ToObject(underlying, Convert.ToInt32(dbl));
             }
+            return Enum.Parse(underlying, value.ToString());
         }
 
 

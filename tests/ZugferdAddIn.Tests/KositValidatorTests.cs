@@ -72,5 +72,16 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(ValidatorTexts.KositValidator_XMLNotFound, xml.Message);
             Assert.False(string.IsNullOrEmpty(jar.Message));
         }
+
+        // The German text of a rule names the business term (BT) or group (BG) that the rule checks
+        [Theory]
+        [InlineData("BR-06", "BT-27")]
+        [InlineData("BR-08", "BG-5")]
+        [InlineData("BR-10", "BG-8")]
+        [InlineData("BR-14", "BT-112")]
+        [InlineData("BR-15", "BT-115")]
+        [InlineData("BR-CO-09", "BT-31")]
+        public void GermanMessageSaysWhatTheRuleChecks(string ruleId, string term) =>
+            Assert.Contains(term, ZugferdAddIn.Validator.ValidatorTranslator.GetGermanErrorMessage(ruleId, ""));
     }
 }

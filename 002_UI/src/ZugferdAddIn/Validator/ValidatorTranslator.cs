@@ -88,11 +88,11 @@ namespace ZugferdAddIn.Validator
             { "BR-27", "Der Netto-Positionsbetrag (BT-131) muss dem Artikel-Nettopreis (BT-146) geteilt durch die Preis-Basismenge (BT-149) multipliziert mit der berechneten Menge (BT-129) entsprechen (inkl. eventueller Positions-Auf/Abschläge)." },
             { "BR-28", "Der Artikel-Nettopreis (BT-146) darf nicht negativ sein." },
 
-            { "BR-06", "Die Rechnung muss die Umsatzsteuer-Identifikationsnummer (USt-IdNr.) oder Steuernummer des Verkäufers (BT-31 / BT-32) enthalten." },
+            { "BR-06", "Die Rechnung muss den Namen des Verkäufers (BT-27) enthalten." },
             { "BR-07", "Die Postanschrift des Verkäufers muss einen Ländercode (BT-40) enthalten." },
-            { "BR-08", "Die Rechnung muss den offiziellen Namen des Verkäufers (BT-27) enthalten." },
+            { "BR-08", "Die Rechnung muss die Postanschrift des Verkäufers (BG-5) enthalten." },
             { "BR-09", "Die Postanschrift des Käufers muss einen Ländercode (BT-55) enthalten." },
-            { "BR-10", "Die Rechnung muss den Namen des Käufers (BT-44) enthalten." },
+            { "BR-10", "Die Rechnung muss die Postanschrift des Käufers (BG-8) enthalten." },
 
             { "BR-49", "Das Fälligkeitsdatum der Zahlung (BT-9) darf nicht vor dem Rechnungsdatum (BT-2) liegen." },
             { "BR-50", "Ein Zahlungskonto (IBAN / BT-84) muss angegeben werden, wenn die Zahlungsart (BT-81) eine Überweisung oder Lastschrift ist (z.B. Code 30, 48, 58, 59)." },
@@ -109,9 +109,9 @@ namespace ZugferdAddIn.Validator
 
             { "BR-CO-25", "Wenn als Zahlungsart eine Bankkarte/Kreditkarte angegeben ist (Code 48, 54, 55), muss die primäre Kontonummer / Kartennummer (BT-87) angegeben werden." },
 
-            { "BR-14", "Eine Rechnung muss eine Rechnungsnummer (BT-1) haben." },
-            { "BR-15", "Eine Rechnung muss ein Ausstellungsdatum (Rechnungsdatum / BT-2) haben." },
-            { "BR-CO-09", "Der Währungscode der Rechnung (BT-5) muss ein gültiger Code nach ISO 4217 sein (z.B. EUR, USD)." },
+            { "BR-14", "Eine Rechnung muss den Gesamtbetrag einschließlich Umsatzsteuer (Brutto-Rechnungsbetrag / BT-112) haben." },
+            { "BR-15", "Eine Rechnung muss den fälligen Zahlungsbetrag (BT-115) haben." },
+            { "BR-CO-09", "Die Umsatzsteuer-Identifikationsnummern des Verkäufers (BT-31), des Steuervertreters (BT-63) und des Käufers (BT-48) müssen mit dem Ländercode nach ISO 3166-1 alpha-2 beginnen (z.B. DE; für Griechenland ist EL zulässig)." },
             { "BR-CO-04", "Wenn die Rechnung eine andere Währung als die lokale Steuerwährung hat, muss der Steuerbetrag in der Abrechnungswährung (BT-111) und ein gültiger Währungscode (BT-6) mitgegeben werden." },
 
             { "BR-02", "Eine Rechnung muss eine Rechnungsnummer (BT-1) enthalten." },

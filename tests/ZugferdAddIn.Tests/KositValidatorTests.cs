@@ -81,6 +81,12 @@ namespace ZugferdAddIn.Tests
         [InlineData("BR-14", "BT-112")]
         [InlineData("BR-15", "BT-115")]
         [InlineData("BR-CO-09", "BT-31")]
+        [InlineData("BR-07", "BT-44")]
+        [InlineData("BR-09", "BT-40")]
+        [InlineData("BR-21", "BT-126")]
+        [InlineData("BR-CO-10", "BT-106")]
+        [InlineData("BR-DE-1", "BG-16")]
+        [InlineData("BR-E-08", "BT-116")]
         public void GermanMessageSaysWhatTheRuleChecks(string ruleId, string term) =>
             Assert.Contains(term, ZugferdAddIn.Validator.ValidatorTranslator.GetGermanErrorMessage(ruleId, ""));
     }

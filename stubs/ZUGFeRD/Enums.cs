@@ -73,8 +73,8 @@ namespace s2industries.ZUGFeRD
     /// <summary>ISO 6523 ICD schemes; the number is the code (written with four digits).</summary>
     public enum GlobalIDSchemeIdentifiers { GLN = 88, Leitweg_ID = 204 }
 
-    /// <summary>Electronic address schemes: Leitweg-ID (0204), e-mail (EM), tax/VAT number (FC, written as EAS 9930).</summary>
-    public enum ElectronicAddressSchemeIdentifiers { Leitweg_ID, EmailAddress, FC }
+    /// <summary>Electronic address schemes: Leitweg-ID (0204), e-mail (EM), VAT number (VA, written as EAS 9930).</summary>
+    public enum ElectronicAddressSchemeIdentifiers { Leitweg_ID, EmailAddress, VA }
 
     public enum TaxRegistrationSchemeID { FC, VA }
 

@@ -623,7 +623,7 @@ namespace ZugferdAddIn
             if (!string.IsNullOrWhiteSpace(companyData.SellerVATIdentifier))
             {
                 invoiceDescriptor.SetSellerElectronicAddress(companyData.SellerVATIdentifier,
-                                s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.FC);
+                                s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.VA);
             }
 
             // Electronic Address for the buyer
@@ -634,7 +634,7 @@ namespace ZugferdAddIn
             else if (invoiceDescriptor.BuyerElectronicAddress == null && !string.IsNullOrWhiteSpace(invoiceData.BuyerVATIdentifier))
             {
                 invoiceDescriptor.SetBuyerElectronicAddress(invoiceData.BuyerVATIdentifier,
-                                s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.FC);
+                                s2industries.ZUGFeRD.ElectronicAddressSchemeIdentifiers.VA);
             }
 
             return invoiceDescriptor;

@@ -97,7 +97,7 @@ public static class TestDataGenerator
             Name = "Fuesse platt stehen (Stunden)",
             Quantity = 20m,
             QuantityCodes = "Std",
-            UnitPrice = 9.50m,
+            UnitPrice = 95.00m,
             VATRate = 0.19m,
             BasisTotalPrice = 1900.00m
         });

@@ -130,8 +130,8 @@ public static class TestDataGenerator
         templateData.ExportInvoiceData.LineTotalAmount = 3900.00m;
         templateData.ExportInvoiceData.ChargeTotalAmount = 0m; //no charges
         templateData.ExportInvoiceData.AllowanceTotalAmount = 250m;
-        templateData.ExportInvoiceData.GrandTotalAmount = 4593.50m;
-        templateData.ExportInvoiceData.DuePayableAmount = 3998.50m;
+        templateData.ExportInvoiceData.GrandTotalAmount = 4343.50m;
+        templateData.ExportInvoiceData.DuePayableAmount = 3748.50m;
 
         templateData.ExportInvoiceData.TotalVATBaseAmounts ??= new Dictionary<int, decimal>();
         templateData.ExportInvoiceData.TotalVATAmounts ??= new Dictionary<int, decimal>();

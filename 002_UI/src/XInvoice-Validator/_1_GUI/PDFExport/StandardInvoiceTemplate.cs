@@ -261,7 +261,7 @@ namespace ZugferdAddIn.PDFExport {
                 headerRow.Cells[i].VerticalAlignment = VerticalAlignment.Center;
                 headerRow.Cells[i].Format.Alignment = i == 1 ? ParagraphAlignment.Left : ParagraphAlignment.Center;
             }
-            headerRow.Cells[5].Format.Alignment = ParagraphAlignment.Right;
+            headerRow.Cells[6].Format.Alignment = ParagraphAlignment.Right;
 
             var groupedItems = exportInvoiceData.LineItems.GroupBy(item => item.SubCategory ?? "Allgemeine Positionen");
 

@@ -21,7 +21,7 @@ public static class FillExportInvoiceData
             return;
 
         Worksheet wsInvoice = null;
-        foreach (Worksheet ws in wb.Sheets)
+        foreach (Worksheet ws in wb.Worksheets)
         {
             if (ws.Name.Equals(SheetName, StringComparison.OrdinalIgnoreCase))
             {

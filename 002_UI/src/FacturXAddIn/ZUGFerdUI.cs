@@ -1165,7 +1165,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
             return false;
 
         Worksheet posSheet = null;
-        foreach (Worksheet sheet in workbook.Sheets.OfType<Worksheet>())
+        foreach (Worksheet sheet in workbook.Worksheets)
         {
             if (sheet.Name.Equals(FillExportInvoiceData.SheetName, StringComparison.OrdinalIgnoreCase))
             {

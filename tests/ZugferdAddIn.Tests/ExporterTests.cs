@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ZugferdAddIn.Tests
 {
-    /// <summary>The exporter tool (003_part) and the ZUGFeRD replacement it runs on.</summary>
+    /// <summary>The exporter tool (ZugferdExporter) and the ZUGFeRD replacement it runs on.</summary>
     public class ExporterTests : IDisposable
     {
         private readonly string _dir = Directory.CreateTempSubdirectory("exporter").FullName;

@@ -134,10 +134,9 @@ namespace ZugferdAddIn.ValidatorBridge
 
             if (!hasScenario)
             {
-                var noScenarioMsg = ValidatorTexts.KositValidator_Message_NoScenario;
                 if (!errors.Any(e => e.Contains("No scenario found") || e.Contains("Kein Szenario")))
                 {
-                    errors.Insert(0, noScenarioMsg);
+                    errors.Insert(0, ValidatorTexts.KositValidator_Message_NoScenario);
                 }
             }
 

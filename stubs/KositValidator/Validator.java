@@ -104,10 +104,10 @@ public class Validator {
     }
 
     static Document parse(File f) throws Exception {
-        DocumentBuilderFactory f1 = DocumentBuilderFactory.newInstance();
-        f1.setNamespaceAware(true);
-        f1.setFeature("http://apache.org/xml/features/disallow-doctype-decl", true);
-        return f1.newDocumentBuilder().parse(f);
+        DocumentBuilderFactory factory = DocumentBuilderFactory.newInstance();
+        factory.setNamespaceAware(true);
+        factory.setFeature("http://apache.org/xml/features/disallow-doctype-decl", true);
+        return factory.newDocumentBuilder().parse(f);
     }
 
     // Returns the name of the first scenario whose <match> XPath selects something in the invoice.

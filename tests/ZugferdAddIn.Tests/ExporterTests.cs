@@ -21,9 +21,9 @@ namespace ZugferdAddIn.Tests
                 id: null, globalID: null, legalOrganisation: null, description: null, countrySubdivisionName: null);
             d.SetBuyer(name: "Stadt Musterhausen", postcode: "12345", city: "Musterhausen", street: "Rathausplatz 1", country: CountryCodes.DE,
                 id: null, globalID: null, contact: null, legalOrganisation: null, countrySubdivisionName: null, lineOne: null);
-            d.AddTradeLineItem("1", "Mauerwerk", 50m, QuantityCodes.MTK, "Kalksandstein", 1m, 50m, 10m, 500m, TaxTypes.VAT, (TaxCategoryCodes)19, 19m,
+            d.AddTradeLineItem("1", "Mauerwerk", 50m, QuantityCodes.MTK, "Kalksandstein", 1m, 50m, 10m, 500m, TaxTypes.VAT, TaxCategoryCodes.S, 19m,
                 null, null, null, null, null, null, null, null, null, null, null);
-            d.AddApplicableTradeTax(500m, 19m, 95m, TaxTypes.VAT, (TaxCategoryCodes)19, null, null, null);
+            d.AddApplicableTradeTax(500m, 19m, 95m, TaxTypes.VAT, TaxCategoryCodes.S, null, null, null);
             d.SetTotals(lineTotalAmount: 500m, chargeTotalAmount: 0m, allowanceTotalAmount: 0m, taxBasisAmount: 500m, taxTotalAmount: 95m,
                 grandTotalAmount: 595m, totalPrepaidAmount: 0m, duePayableAmount: 595m, roundingAmount: 0m);
             return d;

@@ -123,7 +123,7 @@ namespace Microsoft.Office.Interop.Excel
                 do args.Add(Comparison()); while (Peek() == ',' && ++_p > 0);
             Expect(')');
             if (name == "SUM")
-                return args.Sum(a => a is not Range r ? Number(a) : r.Worksheet.Cells_.Keys
+                return args.Sum(a => a is not Range r ? Number(a) : r.Worksheet.Contents.Keys
                     .Where(k => k.R >= r.R1 && k.R <= r.R2 && k.C >= r.C1 && k.C <= r.C2)
                     .Sum(k => r.Worksheet.GetValue(k.R, k.C) switch { double d => d, int e => throw new XlErr((XlCVError)e), _ => 0 }));
             if (name == "ROUND" && args.Count == 2 && Number(args[1]) is double n && n >= 0 && n <= 15)

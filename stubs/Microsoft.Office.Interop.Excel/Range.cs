@@ -93,7 +93,7 @@ namespace Microsoft.Office.Interop.Excel
         /// A1:B3, Sheet!A1) and SUM / ROUND / IF.</summary>
         public string Formula
         {
-            get => Worksheet.Cells_.TryGetValue((R1, C1), out var v) ? v switch
+            get => Worksheet.Contents.TryGetValue((R1, C1), out var v) ? v switch
             {
                 Formula f => f.Text,
                 double d => d.ToString("R", CultureInfo.InvariantCulture),
@@ -106,7 +106,7 @@ namespace Microsoft.Office.Interop.Excel
                     ? new Formula(scalar ? FormulaEngine.Move(s, r - R1, c - C1) : s) : ToCell(v)));
         }
 
-        public bool HasFormula => Worksheet.Cells_.TryGetValue((R1, C1), out var v) && v is Formula;
+        public bool HasFormula => Worksheet.Contents.TryGetValue((R1, C1), out var v) && v is Formula;
 
         public object Clear()
         {
@@ -117,7 +117,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public object ClearContents()
         {
-            foreach (var k in Worksheet.Cells_.Keys.Where(Contains).ToList()) Worksheet.Cells_.Remove(k);
+            foreach (var k in Worksheet.Contents.Keys.Where(Contains).ToList()) Worksheet.Contents.Remove(k);
             return true;
         }
 
@@ -132,7 +132,7 @@ namespace Microsoft.Office.Interop.Excel
             var regex = new Regex(pattern, MatchCase is true ? RegexOptions.None : RegexOptions.IgnoreCase);
             bool byColumns = SearchOrder is XlSearchOrder.xlByColumns;
             Func<(int R, int C), (int, int)> order = k => byColumns ? (k.C, k.R) : (k.R, k.C);
-            var hits = Worksheet.Cells_.Keys.Where(Contains)
+            var hits = Worksheet.Contents.Keys.Where(Contains)
                 .Where(k => Worksheet.GetValue(k.R, k.C) is object v && regex.IsMatch(Convert.ToString(v, CultureInfo.CurrentCulture)))
                 .OrderBy(order).ToList();
             if (hits.Count == 0) return null;
@@ -195,8 +195,8 @@ namespace Microsoft.Office.Interop.Excel
 
         private void Set(int r, int c, object stored)
         {
-            if (stored == null) Worksheet.Cells_.Remove((r, c));
-            else Worksheet.Cells_[(r, c)] = stored;
+            if (stored == null) Worksheet.Contents.Remove((r, c));
+            else Worksheet.Contents[(r, c)] = stored;
         }
 
         /// <summary>Spreads a value over the range like Excel: a 2-D array of any base from the top left

@@ -70,7 +70,7 @@ namespace Microsoft.Office.Interop.Excel
         private XlSheetVisibility _visible = XlSheetVisibility.xlSheetVisible;
 
         /// <summary>Cell contents by (row, column): double, string, bool, ErrorValue or Formula.</summary>
-        internal Dictionary<(int R, int C), object> Cells_ = new();
+        internal Dictionary<(int R, int C), object> Contents = new();
         /// <summary>Formatting values by (rectangle, member name); kept, never rendered.</summary>
         internal Dictionary<(int, int, int, int, string), object> Formats = new();
         internal Dictionary<int, int> RowLevels = new(), ColumnLevels = new();
@@ -124,9 +124,9 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
-                if (Cells_.Count == 0) return new Range(this, 1, 1, 1, 1);
+                if (Contents.Count == 0) return new Range(this, 1, 1, 1, 1);
                 int r1 = int.MaxValue, c1 = int.MaxValue, r2 = 0, c2 = 0;
-                foreach (var (r, c) in Cells_.Keys) { r1 = Math.Min(r1, r); c1 = Math.Min(c1, c); r2 = Math.Max(r2, r); c2 = Math.Max(c2, c); }
+                foreach (var (r, c) in Contents.Keys) { r1 = Math.Min(r1, r); c1 = Math.Min(c1, c); r2 = Math.Max(r2, r); c2 = Math.Max(c2, c); }
                 return new Range(this, r1, c1, r2, c2);
             }
         }
@@ -134,7 +134,7 @@ namespace Microsoft.Office.Interop.Excel
         public Outline Outline { get; }
 
         /// <summary>A cell's value as Value2 gives it: formulas computed, errors as Int32.</summary>
-        internal object GetValue(int r, int c) => !Cells_.TryGetValue((r, c), out var v) ? null
+        internal object GetValue(int r, int c) => !Contents.TryGetValue((r, c), out var v) ? null
             : v is Formula f ? FormulaEngine.Evaluate(this, f.Text) : v is ErrorValue e ? e.Code : v;
 
         public void Activate()
@@ -158,7 +158,7 @@ namespace Microsoft.Office.Interop.Excel
         internal Worksheet Copy(Workbook wb) => new Worksheet(wb, _name)
         {
             _visible = _visible,
-            Cells_ = new(Cells_), Formats = new(Formats), RowLevels = new(RowLevels), ColumnLevels = new(ColumnLevels),
+            Contents = new(Contents), Formats = new(Formats), RowLevels = new(RowLevels), ColumnLevels = new(ColumnLevels),
         };
     }
 

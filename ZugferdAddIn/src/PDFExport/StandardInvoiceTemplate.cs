@@ -501,27 +501,27 @@ namespace ZugferdAddIn.PDFExport {
 
     internal static Row AddSummaryRow(Table table, string title, string amount, bool isBold = false, bool isIntend = false) {
         // Add a row to the table for the summary line
-        Row zuschlagRow = table.AddRow();
+        Row summaryRow = table.AddRow();
 
         // Set title paragraph in the first cell
-        zuschlagRow.Cells[0].AddParagraph(title);
+        summaryRow.Cells[0].AddParagraph(title);
 
         // Set amount paragraph in the second cell
-        zuschlagRow.Cells[1].AddParagraph(amount);
+        summaryRow.Cells[1].AddParagraph(amount);
 
-        zuschlagRow.KeepWith = 1;
+        summaryRow.KeepWith = 1;
 
         // Apply bold formatting if requested
         if(isBold) {
-            zuschlagRow.Format.Font.Bold = true;
+            summaryRow.Format.Font.Bold = true;
         }
 
         // Apply indentation formatting if requested
         if(isIntend) {
-            zuschlagRow.Cells[0].Format.RightIndent = Unit.FromCentimeter(0.3); // Indent the first cell
-            zuschlagRow.Format.Font.Color = Colors.DarkGray;
+            summaryRow.Cells[0].Format.RightIndent = Unit.FromCentimeter(0.3); // Indent the first cell
+            summaryRow.Format.Font.Color = Colors.DarkGray;
         }
-        return zuschlagRow;
+        return summaryRow;
     }
     }
 }

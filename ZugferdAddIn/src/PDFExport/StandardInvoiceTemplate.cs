@@ -57,9 +57,9 @@ namespace ZugferdAddIn.PDFExport {
             cell0.Format.Font.Size = 7;
             cell0.Format.SpaceAfter = Unit.FromCentimeter(0.5);
 
-            Paragraph cell0bp1 = row.Cells[0].AddParagraph();
-            cell0bp1.Format.Font.Size = 10;
-            cell0bp1.AddText($"" +
+            Paragraph buyerAddress = row.Cells[0].AddParagraph();
+            buyerAddress.Format.Font.Size = 10;
+            buyerAddress.AddText($"" +
                 $"{(string.IsNullOrWhiteSpace(invoiceData.BuyerTradingName) ? invoiceData.BuyerName : invoiceData.BuyerTradingName)}\n" +
                 $"{(!string.IsNullOrWhiteSpace(invoiceData.BuyerStreetName) ? (invoiceData.BuyerStreetName + (string.IsNullOrWhiteSpace(invoiceData.BuyerAdditionalStreetName) ? "" : " " + invoiceData.BuyerAdditionalStreetName)) : invoiceData.BuyerAlternativAdress)}\n" +
                 $"{invoiceData.BuyerPostCode} {invoiceData.BuyerCityName}\n" +

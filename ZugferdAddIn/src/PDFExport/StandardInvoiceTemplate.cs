@@ -411,9 +411,9 @@ namespace ZugferdAddIn.PDFExport {
                 }
             }
 
-            Row lastRow = AddSummaryRow(summaryTable, "Bruttosumme:", exportInvoiceData.GrandTotalAmount.ToString("0.00") + " €", true);
-            lastRow.Borders.Top.Visible = true;
-            lastRow.Borders.Top.Width = 1;
+            Row grossTotalRow = AddSummaryRow(summaryTable, "Bruttosumme:", exportInvoiceData.GrandTotalAmount.ToString("0.00") + " €", true);
+            grossTotalRow.Borders.Top.Visible = true;
+            grossTotalRow.Borders.Top.Width = 1;
             AddSummaryRow(summaryTable, "abzgl. geleisteter Anzahlung(en):", exportInvoiceData.TotalPrepaidAmount.ToString("0.00") + " €", false, true);
             AddSummaryRow(summaryTable, "abzgl. geleisteter Abschlagszahlungen:", exportInvoiceData.TotalAdvancedPaymentAmount.ToString("0.00") + " €", false, true);
 

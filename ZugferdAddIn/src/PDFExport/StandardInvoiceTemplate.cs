@@ -396,17 +396,17 @@ namespace ZugferdAddIn.PDFExport {
                 }
             }
 
-            foreach(var vatRateIDs in VATCategoryCodes.Keys) {
-                if(exportInvoiceData.TotalVATBaseAmounts[vatRateIDs] > 0) {
-                    int vatRate = vatRateIDs switch {
+            foreach(var categoryCode in VATCategoryCodes.Keys) {
+                if(exportInvoiceData.TotalVATBaseAmounts[categoryCode] > 0) {
+                    int vatRate = categoryCode switch {
                         7 => 7,
                         19 => 19,
                         _ => 0
                     };
-                    AddSummaryRow(summaryTable, $"zzgl. USt. {vatRate}%:", exportInvoiceData.TotalVATAmounts[vatRateIDs].ToString("0.00") + " €");
+                    AddSummaryRow(summaryTable, $"zzgl. USt. {vatRate}%:", exportInvoiceData.TotalVATAmounts[categoryCode].ToString("0.00") + " €");
 
-                    if(vatRateIDs != 7 && vatRateIDs != 19) {
-                        AddSummaryRow(summaryTable, "(" + exportInvoiceData.DocumentVATReasonText[vatRateIDs] + ")", "", false, true);
+                    if(categoryCode != 7 && categoryCode != 19) {
+                        AddSummaryRow(summaryTable, "(" + exportInvoiceData.DocumentVATReasonText[categoryCode] + ")", "", false, true);
                     }
                 }
             }

@@ -220,17 +220,17 @@ namespace ZugferdAddIn.PDFExport {
                 }
             }
 
-            Paragraph @abstract = section.AddParagraph();
-            @abstract.Format.SpaceBefore = "0.5";
+            Paragraph introduction = section.AddParagraph();
+            introduction.Format.SpaceBefore = "0.5";
 
             if(string.IsNullOrWhiteSpace(invoiceData.BuyerContactPoint)) {
-                @abstract.AddText("\nSehr geehrte Damen und Herren,\n");
+                introduction.AddText("\nSehr geehrte Damen und Herren,\n");
             } else {
-                @abstract.AddText("Sehr geehrte(r) Herr/Frau " + invoiceData.BuyerContactPoint + "\n");
+                introduction.AddText("Sehr geehrte(r) Herr/Frau " + invoiceData.BuyerContactPoint + "\n");
             }
 
-            @abstract.AddText("vielen Dank für Ihren Auftrag. Wir berechnen Ihnen für unsere Leistungen wie folgt:");
-            @abstract.Format.SpaceAfter = Unit.FromCentimeter(0.2);
+            introduction.AddText("vielen Dank für Ihren Auftrag. Wir berechnen Ihnen für unsere Leistungen wie folgt:");
+            introduction.Format.SpaceAfter = Unit.FromCentimeter(0.2);
 
             /***********  Create the item table ***********/
             Table invoiceTable = section.AddTable();

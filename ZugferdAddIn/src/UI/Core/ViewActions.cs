@@ -58,9 +58,8 @@ namespace ZugferdAddIn.UI.Core
 
         public static decimal GetVATRateFromCategory(string input)
         {
-            int startIndex =0;
-            int count = input.LastIndexOf('%') - startIndex;
-            input = input.Substring(startIndex, count).Trim();
+            int count = input.LastIndexOf('%');
+            input = input.Substring(0, count).Trim();
             decimal.TryParse(input, out var result);
             return result;
         }

@@ -383,7 +383,7 @@ namespace ZugferdAddIn.PDFExport {
             if(exportInvoiceData.ChargeTotalAmount > 0) {
                 foreach(var item in additionalChargesData.AdditionalCharges) {
                     if(item.ChargeType == "Zuschlag") {
-                        AddSummaryRow(summaryTable, $"zzgl. Zuschlag ({item.ChargeReason}, USt. {item.ChargeVAT}%): ", item.ChargeAmount.ToString("0.00") + " €", isIntend: true);
+                        AddSummaryRow(summaryTable, $"zzgl. Zuschlag ({item.ChargeReason}, USt. {item.ChargeVAT}%): ", item.ChargeAmount.ToString("0.00") + " €", isIndent: true);
                     }
                 }
             }
@@ -391,7 +391,7 @@ namespace ZugferdAddIn.PDFExport {
             if(exportInvoiceData.AllowanceTotalAmount > 0) {
                 foreach(var item in additionalChargesData.AdditionalCharges) {
                     if(item.ChargeType == "Nachlass") {
-                        AddSummaryRow(summaryTable, $"abzgl. Nachlass ({item.ChargeReason}, USt. {item.ChargeVAT}%): ", item.ChargeAmount.ToString("0.00") + " €", isIntend: true);
+                        AddSummaryRow(summaryTable, $"abzgl. Nachlass ({item.ChargeReason}, USt. {item.ChargeVAT}%): ", item.ChargeAmount.ToString("0.00") + " €", isIndent: true);
                     }
                 }
             }
@@ -499,7 +499,7 @@ namespace ZugferdAddIn.PDFExport {
             return document;
         }
 
-    internal static Row AddSummaryRow(Table table, string title, string amount, bool isBold = false, bool isIntend = false) {
+    internal static Row AddSummaryRow(Table table, string title, string amount, bool isBold = false, bool isIndent = false) {
         // Add a row to the table for the summary line
         Row summaryRow = table.AddRow();
 
@@ -517,7 +517,7 @@ namespace ZugferdAddIn.PDFExport {
         }
 
         // Apply indentation formatting if requested
-        if(isIntend) {
+        if(isIndent) {
             summaryRow.Cells[0].Format.RightIndent = Unit.FromCentimeter(0.3); // Indent the first cell
             summaryRow.Format.Font.Color = Colors.DarkGray;
         }

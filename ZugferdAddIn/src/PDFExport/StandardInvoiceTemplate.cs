@@ -375,7 +375,7 @@ namespace ZugferdAddIn.PDFExport {
             column2.Format.Alignment = ParagraphAlignment.Right;
 
             Row breakRow = summaryTable.AddRow();
-            breakRow.Height = Unit.FromCentimeter(0.5);;
+            breakRow.Height = Unit.FromCentimeter(0.5);
             breakRow.KeepWith = 1;
 
             AddSummaryRow(summaryTable, "Nettobetrag:", exportInvoiceData.LineTotalAmount.ToString("0.00") + " €", true);

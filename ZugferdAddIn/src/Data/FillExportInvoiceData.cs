@@ -9,8 +9,8 @@ public static class FillExportInvoiceData
 {
     public static readonly string SheetName = "Rechnungsblatt";
 
-    internal static decimal cv(object val) { decimal v; return decimal.TryParse(val?.ToString(), out v) ? v : 0M; }
-    internal static string cw(object val) => val?.ToString() ?? string.Empty;
+    internal static decimal ToDecimal(object val) { decimal v; return decimal.TryParse(val?.ToString(), out v) ? v : 0M; }
+    internal static string ToText(object val) => val?.ToString() ?? string.Empty;
 
     public static void GetDataFromExcelSheet(ExportInvoiceData exportData, Application app)
     {
@@ -79,20 +79,20 @@ public static class FillExportInvoiceData
                     {
                         exportData.LineItems.Add(new InvoiceLineItem
                         {
-                            POS = cw(values[i, 1]),
-                            Name = cw(values[i, 2]),
+                            POS = ToText(values[i, 1]),
+                            Name = ToText(values[i, 2]),
                             Quantity = GetDec(values[i, 3]),
-                            QuantityCodes = cw(values[i, 4]),
+                            QuantityCodes = ToText(values[i, 4]),
                             UnitPrice = GetDec(values[i, 5]),
                             BasisTotalPrice = GetDec(values[i, 6]),
                             VATAmount = GetDec(values[i, 7]),
                             VATRate = GetDec(values[i, 8]),
-                            VATCategoryCode = GeneralData.VATCategoryCodes.FirstOrDefault(x => x.Value?.ToString() == cw(values[i, 9])).Key,
-                            VATReasonText = cw(values[i, 10]),
+                            VATCategoryCode = GeneralData.VATCategoryCodes.FirstOrDefault(x => x.Value?.ToString() == ToText(values[i, 9])).Key,
+                            VATReasonText = ToText(values[i, 10]),
                             GrandTotalPrice = GetDec(values[i, 11]),
-                            Description = cw(values[i, 12]),
-                            Category = cw(values[i, 13]),
-                            SubCategory = cw(values[i, 14])
+                            Description = ToText(values[i, 12]),
+                            Category = ToText(values[i, 13]),
+                            SubCategory = ToText(values[i, 14])
                         });
                     }
                 }

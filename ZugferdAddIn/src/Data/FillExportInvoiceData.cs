@@ -35,16 +35,16 @@ public static class FillExportInvoiceData
         // Rechungsabschluss
         if (wsInvoice.Range["D3"].Value2 != null)
         {
-            decimal.TryParse(wsInvoice.Range["D3"].Value2.ToString(), out decimal TotalPrepaidAmount);
-            exportData.TotalPrepaidAmount = TotalPrepaidAmount;
+            decimal.TryParse(wsInvoice.Range["D3"].Value2.ToString(), out decimal totalPrepaidAmount);
+            exportData.TotalPrepaidAmount = totalPrepaidAmount;
         }
         else
             exportData.TotalPrepaidAmount = 0M;
 
         if (wsInvoice.Range["D4"].Value2 != null)
         {
-            decimal.TryParse(wsInvoice.Range["D4"].Value2.ToString(), out decimal RoundingAmount);
-            exportData.RoundingAmount = RoundingAmount;
+            decimal.TryParse(wsInvoice.Range["D4"].Value2.ToString(), out decimal roundingAmount);
+            exportData.RoundingAmount = roundingAmount;
         }
         else
             exportData.RoundingAmount = null;

@@ -51,7 +51,7 @@ namespace ZugferdAddIn.Tests
             Assert.Equal(new object[] { "KS 24 cm", "Leistungsverzeichnis", "Rohbau" }, Row(rows, 1).Skip(11));
             Assert.Equal(new object[] { "01.0020", "Türsturz", 3.0, "Stk", 80.0, 240.0 }, Row(rows, 2).Take(6));
             Assert.Null(rows[3, 1]);
-            Assert.Equal(InvoiceSheet.GetVateRate(expectedCategory), (decimal)rate);
+            Assert.Equal(InvoiceSheet.GetVATRate(expectedCategory), (decimal)rate);
 
             // Another category in column I: the rate in H follows, and with it the VAT amount in G and the gross in K
             sheet.Range["I" + row].Value2 = GeneralData.VATCategoryCodes[20];

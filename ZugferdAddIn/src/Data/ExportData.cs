@@ -561,7 +561,7 @@ namespace ZugferdAddIn
                 {
                     invoiceDescriptor.AddApplicableTradeTax(
                         exportInvoiceData.TotalVATBaseAmounts[categoryCode],
-                        InvoiceSheet.GetVateRate(categoryCode) * 100,
+                        InvoiceSheet.GetVATRate(categoryCode) * 100,
                         exportInvoiceData.TotalVATAmounts[categoryCode],
                         s2industries.ZUGFeRD.TaxTypes.VAT,
                         categoryCode == 7 || categoryCode == 99 ? s2industries.ZUGFeRD.TaxCategoryCodes.S : (s2industries.ZUGFeRD.TaxCategoryCodes)categoryCode, null,

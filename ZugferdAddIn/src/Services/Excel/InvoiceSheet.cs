@@ -114,8 +114,8 @@ public static class InvoiceSheet
 
             // Relative Bezüge: jede Zeile rechnet mit ihren eigenen Zellen; der USt-Satz folgt der USt-Kategorie in I,
             // z. B. =IF(I7="7% (Reduziert)",0.07,IF(I7="19% (Normalsatz)",0.19,0))
-            string vatRate = GeneralData.VATCategoryCodes.Where(x => GetVateRate(x.Key) != 0).Aggregate("0", (rest, x) =>
-                FormattableString.Invariant($"IF(I{StartPOSRow}=\"{x.Value}\",{GetVateRate(x.Key)},{rest})"));
+            string vatRate = GeneralData.VATCategoryCodes.Where(x => GetVATRate(x.Key) != 0).Aggregate("0", (rest, x) =>
+                FormattableString.Invariant($"IF(I{StartPOSRow}=\"{x.Value}\",{GetVATRate(x.Key)},{rest})"));
             invoiceSheet.Range["F" + StartPOSRow, "F" + endRow].Formula = $"=C{StartPOSRow}*E{StartPOSRow}";
             invoiceSheet.Range["G" + StartPOSRow, "G" + endRow].Formula = $"=F{StartPOSRow}*H{StartPOSRow}";
             invoiceSheet.Range["H" + StartPOSRow, "H" + endRow].Formula = "=" + vatRate;
@@ -139,7 +139,7 @@ public static class InvoiceSheet
     }
 
     /// <summary>Steuersatz der USt-Kategorie (Schlüssel von GeneralData.VATCategoryCodes) als Dezimalbruch.</summary>
-    public static decimal GetVateRate(int vatCategoryCode)
+    public static decimal GetVATRate(int vatCategoryCode)
     {
         return vatCategoryCode switch
         {

@@ -351,7 +351,6 @@ public static class InvoiceDataSheet
                 sheet.Name = SheetName;
             }
 
-            int startRow = 1;
             int endRow = startRow + totalRows - 1;
             int endColumn = startColumn + totalCols - 1;
 
@@ -518,8 +517,6 @@ public static class InvoiceDataSheet
             {
                 return null;
             }
-
-            int startRow = 1;
 
             cells = sheet.Cells;
             fromCell = cells[startRow, startColumn]!;

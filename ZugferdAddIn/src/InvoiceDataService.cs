@@ -142,13 +142,13 @@ namespace ZugferdAddIn
                 OnPropertyChanged(nameof(IsBuyerVATIdentifierInvalid));
             }
         }
-        private string? _BuyerVATIdentifier;
+        private string? _buyerVATIdentifier;
         public string BuyerVATIdentifier
         {
-            get { return _BuyerVATIdentifier ?? string.Empty; }
+            get { return _buyerVATIdentifier ?? string.Empty; }
             set
             {
-                _BuyerVATIdentifier = value;
+                _buyerVATIdentifier = value;
                 var cleanedValue = (value ?? string.Empty).Trim().Replace(" ", "").ToUpper();
                 if (string.IsNullOrWhiteSpace(cleanedValue))
                 {

@@ -68,8 +68,8 @@ namespace ZugferdAddIn.Validator
         {
 
             //Create new Data Provider that only contains configured invoice info data
-            ExportData d = new(_companyDataService._CompanyData, _invoiceDataService._InvoiceData, _generalSettingsService._GeneralSettingsData, _additionalChargesDataService._AdditionalChargesData, _advancedPaymentDataService._AdvancedPaymentData);
-            d.ExportInvoice("XML / XRechnung", filePath, false, excelApp, "");
+            ExportData exportData = new(_companyDataService._CompanyData, _invoiceDataService._InvoiceData, _generalSettingsService._GeneralSettingsData, _additionalChargesDataService._AdditionalChargesData, _advancedPaymentDataService._AdvancedPaymentData);
+            exportData.ExportInvoice("XML / XRechnung", filePath, false, excelApp, "");
             try
             {
                 await InitializeValidator();

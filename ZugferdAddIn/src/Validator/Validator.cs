@@ -81,9 +81,7 @@ namespace ZugferdAddIn.Validator
                     return errorResult;
                 }
 
-                var result = await _cachedValidator.ValidateInvoiceAsync(filePath);
-
-                return result;
+                return await _cachedValidator.ValidateInvoiceAsync(filePath);
             }
             catch (Exception ex)
             {

@@ -35,8 +35,7 @@ namespace ZugferdAddIn
         {
             FillExportInvoiceData.GetDataFromExcelSheet(exportInvoiceData, excelApp);
 
-            var invoiceDescriptor = new s2industries.ZUGFeRD.InvoiceDescriptor();
-            invoiceDescriptor = ExportDataDescriptor();
+            var invoiceDescriptor = ExportDataDescriptor();
             s2industries.ZUGFeRD.ZUGFeRDFormats exportFormat = s2industries.ZUGFeRD.ZUGFeRDFormats.CII;
 
             if (generalSettings.SelectedXInvoiceProfile == "UBL" && generalSettings.SelectedExportProfil == ExportProfileType.XRechnung)

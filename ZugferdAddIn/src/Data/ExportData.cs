@@ -20,14 +20,14 @@ namespace ZugferdAddIn
         private readonly AdditionalChargesData additionalChargesData;
         private ExportInvoiceData exportInvoiceData;
 
-        public ExportData(CompanyData _companyData, InvoiceData _invoiceData, GeneralSettings _generalSettings,
-                        AdditionalChargesData _additionalChargesData, AdvancedPaymentData _advancedPaymentData)
+        public ExportData(CompanyData companyData, InvoiceData invoiceData, GeneralSettings generalSettings,
+                        AdditionalChargesData additionalChargesData, AdvancedPaymentData advancedPaymentData)
         {
-            this.invoiceData = _invoiceData;
-            this.companyData = _companyData;
-            this.generalSettings = _generalSettings;
-            this.advancedPaymentData = _advancedPaymentData;
-            this.additionalChargesData = _additionalChargesData;
+            this.invoiceData = invoiceData;
+            this.companyData = companyData;
+            this.generalSettings = generalSettings;
+            this.advancedPaymentData = advancedPaymentData;
+            this.additionalChargesData = additionalChargesData;
             this.exportInvoiceData = new ExportInvoiceData();
         }
 

@@ -499,44 +499,44 @@ namespace ZugferdAddIn
             decimal? chargeTotalAmount = 0;
             decimal? allowanceTotalAmount = 0;
 
-            foreach (var charges in additionalChargesData.AdditionalCharges)
+            foreach (var charge in additionalChargesData.AdditionalCharges)
             {
-                if (charges.ChargeType == "Zuschlag")
+                if (charge.ChargeType == "Zuschlag")
                 {
-                    exportInvoiceData.TotalVATAmounts[charges.ChargeVATCategoryCode] += Math.Round(charges.ChargeAmount * charges.ChargeVAT / 100, 2, MidpointRounding.AwayFromZero);
-                    exportInvoiceData.TotalVATBaseAmounts[charges.ChargeVATCategoryCode] += Math.Round(charges.ChargeAmount, 2, MidpointRounding.AwayFromZero);
-                    chargeTotalAmount += charges.ChargeAmount;
+                    exportInvoiceData.TotalVATAmounts[charge.ChargeVATCategoryCode] += Math.Round(charge.ChargeAmount * charge.ChargeVAT / 100, 2, MidpointRounding.AwayFromZero);
+                    exportInvoiceData.TotalVATBaseAmounts[charge.ChargeVATCategoryCode] += Math.Round(charge.ChargeAmount, 2, MidpointRounding.AwayFromZero);
+                    chargeTotalAmount += charge.ChargeAmount;
                     invoiceDescriptor.AddTradeCharge(
-                        charges.ChargeBasePrice,
+                        charge.ChargeBasePrice,
                         currencyCode,
-                        charges.ChargeAmount,
-                        charges.ChargePercentage,
-                        charges.ChargeReason,
+                        charge.ChargeAmount,
+                        charge.ChargePercentage,
+                        charge.ChargeReason,
                         s2industries.ZUGFeRD.TaxTypes.VAT,
-                        charges.ChargeVATCategoryCode == 7 || charges.ChargeVATCategoryCode == 99
+                        charge.ChargeVATCategoryCode == 7 || charge.ChargeVATCategoryCode == 99
                             ? s2industries.ZUGFeRD.TaxCategoryCodes.S
-                            : (s2industries.ZUGFeRD.TaxCategoryCodes)charges.ChargeVATCategoryCode,
-                        charges.ChargeVAT,
-                        GetChargeReasonCode(charges.ReasonCode)
+                            : (s2industries.ZUGFeRD.TaxCategoryCodes)charge.ChargeVATCategoryCode,
+                        charge.ChargeVAT,
+                        GetChargeReasonCode(charge.ReasonCode)
                     );
                 }
                 else
                 {
-                    exportInvoiceData.TotalVATAmounts[charges.ChargeVATCategoryCode] -= Math.Round(charges.ChargeAmount * charges.ChargeVAT / 100, 2, MidpointRounding.AwayFromZero);
-                    exportInvoiceData.TotalVATBaseAmounts[charges.ChargeVATCategoryCode] -= Math.Round(charges.ChargeAmount, 2, MidpointRounding.AwayFromZero);
-                    allowanceTotalAmount += charges.ChargeAmount;
+                    exportInvoiceData.TotalVATAmounts[charge.ChargeVATCategoryCode] -= Math.Round(charge.ChargeAmount * charge.ChargeVAT / 100, 2, MidpointRounding.AwayFromZero);
+                    exportInvoiceData.TotalVATBaseAmounts[charge.ChargeVATCategoryCode] -= Math.Round(charge.ChargeAmount, 2, MidpointRounding.AwayFromZero);
+                    allowanceTotalAmount += charge.ChargeAmount;
                     invoiceDescriptor.AddTradeAllowance(
-                        charges.ChargeBasePrice,
+                        charge.ChargeBasePrice,
                         currencyCode,
-                        charges.ChargeAmount,
-                        charges.ChargePercentage,
-                        charges.ChargeReason,
+                        charge.ChargeAmount,
+                        charge.ChargePercentage,
+                        charge.ChargeReason,
                         s2industries.ZUGFeRD.TaxTypes.VAT,
-                        charges.ChargeVATCategoryCode == 7 || charges.ChargeVATCategoryCode == 99
+                        charge.ChargeVATCategoryCode == 7 || charge.ChargeVATCategoryCode == 99
                             ? s2industries.ZUGFeRD.TaxCategoryCodes.S
-                            : (s2industries.ZUGFeRD.TaxCategoryCodes)charges.ChargeVATCategoryCode,
-                        charges.ChargeVAT,
-                        GetAllowanceReasonCode(charges.ReasonCode)
+                            : (s2industries.ZUGFeRD.TaxCategoryCodes)charge.ChargeVATCategoryCode,
+                        charge.ChargeVAT,
+                        GetAllowanceReasonCode(charge.ReasonCode)
                     );
                 }
             }

@@ -17,7 +17,7 @@ public static class InvoiceDataSheet
         Workbook? wb;
         Sheets? sheets = null;
         Worksheet? sheet = null;
-        Range? columns = null, fromCell = null, toCell = null, targetCell = null, topLeftCell = null;
+        Range? columns = null, fromCell = null, toCell = null, columnRange = null, topLeftCell = null;
         Range? cells = null, bottomRightCell = null, targetRange = null;
         try
         {
@@ -57,8 +57,8 @@ public static class InvoiceDataSheet
             columns ??= sheet!.Columns;
             fromCell = columns[startColumn]!;
             toCell = columns[startColumn + 1]!;
-            targetCell = sheet!.Range[fromCell, toCell];
-            targetCell.Clear();
+            columnRange = sheet!.Range[fromCell, toCell];
+            columnRange.Clear();
 
             cells = sheet.Cells;
             topLeftCell = cells[startRow, startColumn];
@@ -92,9 +92,9 @@ public static class InvoiceDataSheet
                 CleanUp.ReleaseCOMObject(cells);
             }
 
-            if (targetCell != null)
+            if (columnRange != null)
             {
-                CleanUp.ReleaseCOMObject(targetCell);
+                CleanUp.ReleaseCOMObject(columnRange);
             }
 
             if (toCell != null)
@@ -320,7 +320,7 @@ public static class InvoiceDataSheet
         Workbook? wb;
         Sheets? sheets = null;
         Worksheet? sheet = null;
-        Range? columns = null, fromCell = null, toCell = null, targetCell = null, cells = null, topLeftCell = null, bottomRightCell = null, targetRange = null;
+        Range? columns = null, fromCell = null, toCell = null, columnRange = null, cells = null, topLeftCell = null, bottomRightCell = null, targetRange = null;
         try
         {
             appExcel = (Application)ExcelDnaUtil.Application;
@@ -357,8 +357,8 @@ public static class InvoiceDataSheet
             columns ??= sheet!.Columns;
             fromCell = columns[startColumn]!;
             toCell = columns[endColumn]!;
-            targetCell = sheet!.Range[fromCell, toCell];
-            targetCell.Clear();
+            columnRange = sheet!.Range[fromCell, toCell];
+            columnRange.Clear();
 
             cells = sheet.Cells;
             topLeftCell = cells[startRow, startColumn];
@@ -388,9 +388,9 @@ public static class InvoiceDataSheet
                 CleanUp.ReleaseCOMObject(cells);
             }
 
-            if (targetCell != null)
+            if (columnRange != null)
             {
-                CleanUp.ReleaseCOMObject(targetCell);
+                CleanUp.ReleaseCOMObject(columnRange);
             }
 
             if (toCell != null)

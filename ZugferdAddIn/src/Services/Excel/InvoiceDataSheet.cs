@@ -425,7 +425,7 @@ public static class InvoiceDataSheet
         }
     }
 
-    public static void ClearSheetData(int startColumn, int columCount)
+    public static void ClearSheetData(int startColumn, int columnCount)
     {
         Workbook? wb = null;
         Sheets? sheets = null;
@@ -460,7 +460,7 @@ public static class InvoiceDataSheet
 
             columns ??= sheet.Columns;
             fromCell = columns[startColumn]!;
-            toCell = columns[startColumn + columCount - 1]!;
+            toCell = columns[startColumn + columnCount - 1]!;
             targetRange = sheet.Range[fromCell, toCell];
             targetRange.Clear();
         }

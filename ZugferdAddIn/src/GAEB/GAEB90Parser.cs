@@ -50,14 +50,14 @@ namespace ZugferdAddIn.GAEB
             _isD84 = false;
             _isD86 = false;
 
-            GAEBDocument _currentDoc = new GAEBDocument();
+            GAEBDocument currentDoc = new GAEBDocument();
             GAEBDocument.GAEBGroup root = new GAEBDocument.GAEBGroup
             {
                 Titel = "Leistungsverzeichnis",
                 OZ = "LV",
                 ElementType = "root"
             };
-            _currentDoc.TopLevelGroups.Add(root);
+            currentDoc.TopLevelGroups.Add(root);
 
             Stack<GAEBDocument.GAEBGroup> groupStack = new Stack<GAEBDocument.GAEBGroup>();
             groupStack.Push(root);
@@ -75,7 +75,7 @@ namespace ZugferdAddIn.GAEB
                 switch (sa)
                 {
                     case "00":
-                        AnalyzeHeader(line, _currentDoc, filePath);
+                        AnalyzeHeader(line, currentDoc, filePath);
                         break;
                     case "T0":
                     case "T1":
@@ -90,16 +90,16 @@ namespace ZugferdAddIn.GAEB
                         HandleTLine(line);
                 break;
                     case "08":
-                        _currentDoc.Waehrung = line.GetFixedText(2, 4).Trim();
+                        currentDoc.Waehrung = line.GetFixedText(2, 4).Trim();
                         break;
                     case "11": // Bereich
-                        HandleSubGroup(line, groupStack, 0, "11", _currentDoc);
+                        HandleSubGroup(line, groupStack, 0, "11", currentDoc);
                         break;
                     case "12": // Titel
-                        HandleSubGroup(line, groupStack, 1, "12", _currentDoc);
+                        HandleSubGroup(line, groupStack, 1, "12", currentDoc);
                         break;
                     case "13": // Los
-                        HandleSubGroup(line, groupStack, 2, "13", _currentDoc);
+                        HandleSubGroup(line, groupStack, 2, "13", currentDoc);
                         break;
                     case "25": // Titel-Text / Bezeichnung
                     case "26": // Lang-Text
@@ -112,7 +112,7 @@ namespace ZugferdAddIn.GAEB
                         AppendBieterText(line, groupStack);
                         break;
                     case "10": // Grobelemente ohne Titel?
-                        HandleSubGroup(line, groupStack, 0, "10", _currentDoc);
+                        HandleSubGroup(line, groupStack, 0, "10", currentDoc);
                         break;
                     case "21": // Normalposition
                     case "22": // Grundposition
@@ -144,7 +144,7 @@ namespace ZugferdAddIn.GAEB
                         }
                         
                         {
-                            GAEBItem item = ParseItem(line, sa, groupStack, _currentDoc);
+                            GAEBItem item = ParseItem(line, sa, groupStack, currentDoc);
                             if (groupStack.Count > 0) groupStack.Peek().Items.Add(item);
                         }
                         break;
@@ -175,7 +175,7 @@ namespace ZugferdAddIn.GAEB
                             // Ohne Basis-Dokument: Preise der letzten Position mit gleicher OZ aktualisieren oder neue Position anlegen.
                             bool updatedLast = false;
                             string currentOZ_Build = SanitizeOZ(line, 2, 9);
-                            string formattedOZ_Build = _currentDoc.FormatOZ(currentOZ_Build);
+                            string formattedOZ_Build = currentDoc.FormatOZ(currentOZ_Build);
 
                             if (groupStack.Count > 0 && groupStack.Peek().Items.Count > 0)
                             {
@@ -214,14 +214,14 @@ namespace ZugferdAddIn.GAEB
                             break;
                         }
                         {
-                            GAEBItem item = ParseItem(line, sa, groupStack, _currentDoc);
+                            GAEBItem item = ParseItem(line, sa, groupStack, currentDoc);
                             if (groupStack.Count > 0) groupStack.Peek().Items.Add(item);
                         }
                         break;
                     case "31": // Zwischensumme
                     case "32": // Titelsumme
                     case "33": // Lossumme
-                        GAEBItem sumItem = ParseSumItem(line, sa, groupStack, _currentDoc);
+                        GAEBItem sumItem = ParseSumItem(line, sa, groupStack, currentDoc);
                         if (groupStack.Count > 0) groupStack.Peek().Items.Add(sumItem);
                         break;
                     case "99":
@@ -246,16 +246,16 @@ namespace ZugferdAddIn.GAEB
             }
 
             if (_isD84)
-                _currentDoc.GAEBFileType = GAEBTYPE.ANGEBOTSABGABE;
+                currentDoc.GAEBFileType = GAEBTYPE.ANGEBOTSABGABE;
             else if (_isD86)
-                _currentDoc.GAEBFileType = GAEBTYPE.AUFTRAGSERTEILUNG;
+                currentDoc.GAEBFileType = GAEBTYPE.AUFTRAGSERTEILUNG;
             else
-                _currentDoc.GAEBFileType = GAEBTYPE.ANGEBOTSAUFFORDERUNG;
+                currentDoc.GAEBFileType = GAEBTYPE.ANGEBOTSAUFFORDERUNG;
 
-            return _currentDoc;
+            return currentDoc;
         }
 
-        private GAEBDocument.GAEBGroup CreateGroup(string line, string za, GAEBDocument _currentDoc)
+        private GAEBDocument.GAEBGroup CreateGroup(string line, string za, GAEBDocument currentDoc)
         {
             string titel = "";
             string ozRaw = "";
@@ -295,13 +295,13 @@ namespace ZugferdAddIn.GAEB
             {
                 ElementType = za,
                 Titel = titel,
-                OZ = _currentDoc.FormatOZ(ozRaw)
+                OZ = currentDoc.FormatOZ(ozRaw)
             };
         }
 
-        private void HandleSubGroup(string line, Stack<GAEBDocument.GAEBGroup> stack, int targetLevel, string za, GAEBDocument _currentDoc)
+        private void HandleSubGroup(string line, Stack<GAEBDocument.GAEBGroup> stack, int targetLevel, string za, GAEBDocument currentDoc)
         {
-            GAEBDocument.GAEBGroup g = CreateGroup(line, za, _currentDoc);
+            GAEBDocument.GAEBGroup g = CreateGroup(line, za, currentDoc);
             // Zurückspulen auf das übergeordnete Element, basierend auf dem ZA-Level
             while (stack.Count > targetLevel + 1)
             {
@@ -348,12 +348,12 @@ namespace ZugferdAddIn.GAEB
             }
         }
 
-        private GAEBItem ParseItem(string line, string sa, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument _currentDoc)
+        private GAEBItem ParseItem(string line, string sa, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
         {
             GAEBItem item = new GAEBItem();
 
             string rawOZ = SanitizeOZ(line, 2, 9);
-            item.Ordnungszahl = _currentDoc.FormatOZ(rawOZ);
+            item.Ordnungszahl = currentDoc.FormatOZ(rawOZ);
             item.IsHinweis = (sa == "20");
 
             if (!item.IsHinweis)
@@ -460,13 +460,13 @@ namespace ZugferdAddIn.GAEB
             return region;
         }
 
-        private GAEBItem ParseSumItem(string line, string za, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument _currentDoc)
+        private GAEBItem ParseSumItem(string line, string za, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
         {
             GAEBItem item = new GAEBItem();
             item.IsSumme = true;
             var parentGroup = stack.Count > 0 ? stack.Peek() : null;
             string rawOZ = SanitizeOZ(line, 2, 9);
-            item.Ordnungszahl = _currentDoc.FormatOZ(rawOZ);
+            item.Ordnungszahl = currentDoc.FormatOZ(rawOZ);
 
             string txtSrc = line.GetFixedText(11, COL_SUM_TXT_LEN);
             string cleanSrc = txtSrc.Trim();

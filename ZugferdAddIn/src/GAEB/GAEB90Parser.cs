@@ -70,9 +70,9 @@ namespace ZugferdAddIn.GAEB
                 string line = lines[i];
                 if (string.IsNullOrWhiteSpace(line) || line.Length < 2) continue;
 
-                string sa = line.Substring(0, 2);
+                string recordType = line.Substring(0, 2);
 
-                switch (sa)
+                switch (recordType)
                 {
                     case "00":
                         AnalyzeHeader(line, currentDoc, filePath);
@@ -144,7 +144,7 @@ namespace ZugferdAddIn.GAEB
                         }
                         
                         {
-                            GAEBItem item = ParseItem(line, sa, groupStack, currentDoc);
+                            GAEBItem item = ParseItem(line, recordType, groupStack, currentDoc);
                             if (groupStack.Count > 0) groupStack.Peek().Items.Add(item);
                         }
                         break;
@@ -214,14 +214,14 @@ namespace ZugferdAddIn.GAEB
                             break;
                         }
                         {
-                            GAEBItem item = ParseItem(line, sa, groupStack, currentDoc);
+                            GAEBItem item = ParseItem(line, recordType, groupStack, currentDoc);
                             if (groupStack.Count > 0) groupStack.Peek().Items.Add(item);
                         }
                         break;
                     case "31": // Zwischensumme
                     case "32": // Titelsumme
                     case "33": // Lossumme
-                        GAEBItem sumItem = ParseSumItem(line, sa, groupStack, currentDoc);
+                        GAEBItem sumItem = ParseSumItem(line, recordType, groupStack, currentDoc);
                         if (groupStack.Count > 0) groupStack.Peek().Items.Add(sumItem);
                         break;
                     case "99":
@@ -255,12 +255,12 @@ namespace ZugferdAddIn.GAEB
             return currentDoc;
         }
 
-        private GAEBDocument.GAEBGroup CreateGroup(string line, string za, GAEBDocument currentDoc)
+        private GAEBDocument.GAEBGroup CreateGroup(string line, string recordType, GAEBDocument currentDoc)
         {
             string titel = "";
             string ozRaw = "";
             
-            if (za == "12")
+            if (recordType == "12")
             {
                 // Titelzeile: Kurztext ab Spalte 3
                 if (line.Length > 2)
@@ -273,7 +273,7 @@ namespace ZugferdAddIn.GAEB
             }
             else
             {
-                if (za == "11")
+                if (recordType == "11")
                 {
                     titel = line.GetFixedText(COL_GRP_TITEL_START, COL_GRP_TITEL_LEN);
                 }
@@ -285,23 +285,23 @@ namespace ZugferdAddIn.GAEB
             }
             if (string.IsNullOrWhiteSpace(titel))
             {
-                if (za == "11") titel = $"Bereich {ozRaw}";
-                else if (za == "12") titel = $"Titel {ozRaw}";
-                else if (za == "13") titel = $"Los {ozRaw}";
+                if (recordType == "11") titel = $"Bereich {ozRaw}";
+                else if (recordType == "12") titel = $"Titel {ozRaw}";
+                else if (recordType == "13") titel = $"Los {ozRaw}";
                 else titel = $"Gruppe {ozRaw}";
             }
 
             return new GAEBDocument.GAEBGroup
             {
-                ElementType = za,
+                ElementType = recordType,
                 Titel = titel,
                 OZ = currentDoc.FormatOZ(ozRaw)
             };
         }
 
-        private void HandleSubGroup(string line, Stack<GAEBDocument.GAEBGroup> stack, int targetLevel, string za, GAEBDocument currentDoc)
+        private void HandleSubGroup(string line, Stack<GAEBDocument.GAEBGroup> stack, int targetLevel, string recordType, GAEBDocument currentDoc)
         {
-            GAEBDocument.GAEBGroup g = CreateGroup(line, za, currentDoc);
+            GAEBDocument.GAEBGroup g = CreateGroup(line, recordType, currentDoc);
             // Zurückspulen auf das übergeordnete Element, basierend auf dem ZA-Level
             while (stack.Count > targetLevel + 1)
             {
@@ -348,21 +348,21 @@ namespace ZugferdAddIn.GAEB
             }
         }
 
-        private GAEBItem ParseItem(string line, string sa, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
+        private GAEBItem ParseItem(string line, string recordType, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
         {
             GAEBItem item = new GAEBItem();
 
             string rawOZ = SanitizeOZ(line, 2, 9);
             item.Ordnungszahl = currentDoc.FormatOZ(rawOZ);
-            item.IsHinweis = (sa == "20");
+            item.IsHinweis = (recordType == "20");
 
             if (!item.IsHinweis)
             {
-                if (sa == "22")
+                if (recordType == "22")
                 {
                     item.Typ = GAEBItemType.Grundposition;
                 }
-                else if (sa == "23" && !_isD84)
+                else if (recordType == "23" && !_isD84)
                 {
                     // Außerhalb von D84 ist 23 die Alternativposition
                     item.Typ = GAEBItemType.Alternativposition;
@@ -397,7 +397,7 @@ namespace ZugferdAddIn.GAEB
                 if (isNachunternehmerLsKurz)
                 {
                     // Den EP lesen wir nur, wenn es kein 23 ist oder es sich um D84/86 handelt
-                    if (sa != "23" || _isD84 || _isD86) {
+                    if (recordType != "23" || _isD84 || _isD86) {
                         item.Preis = ParseDecimal(line.GetFixedText(COL_POS_EP_START, COL_POS_EP_LEN), 3);
                     }
                     else item.Preis = null;
@@ -460,7 +460,7 @@ namespace ZugferdAddIn.GAEB
             return region;
         }
 
-        private GAEBItem ParseSumItem(string line, string za, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
+        private GAEBItem ParseSumItem(string line, string recordType, Stack<GAEBDocument.GAEBGroup> stack, GAEBDocument currentDoc)
         {
             GAEBItem item = new GAEBItem();
             item.IsSumme = true;
@@ -476,9 +476,9 @@ namespace ZugferdAddIn.GAEB
             if (!string.IsNullOrEmpty(cleanSrc) && cleanSrc.All(c => Char.IsDigit(c) || c == ',' || c == '.'))
             {
                 gp = ParseDecimal(cleanSrc, 2);
-                if (za == "31") item.Kurztext = "Zwischensumme";
-                else if (za == "32") item.Kurztext = parentGroup != null ? $"Summe Titel {item.Ordnungszahl}" : "Summe Titel";
-                else if (za == "33") item.Kurztext = "Lossumme";
+                if (recordType == "31") item.Kurztext = "Zwischensumme";
+                else if (recordType == "32") item.Kurztext = parentGroup != null ? $"Summe Titel {item.Ordnungszahl}" : "Summe Titel";
+                else if (recordType == "33") item.Kurztext = "Lossumme";
                 else item.Kurztext = "Summe";
             }
             else
@@ -486,8 +486,8 @@ namespace ZugferdAddIn.GAEB
                 item.Kurztext = txtSrc; // Enthält einen Text
                 if (string.IsNullOrWhiteSpace(item.Kurztext))
                 {
-                    if (za == "31") item.Kurztext = "Zwischensumme";
-                    else if (za == "33") item.Kurztext = "Lossumme";
+                    if (recordType == "31") item.Kurztext = "Zwischensumme";
+                    else if (recordType == "33") item.Kurztext = "Lossumme";
                 }
                 if (line.Length > 49)
                 {

@@ -383,18 +383,18 @@ namespace ZugferdAddIn.GAEB
 
                 // Stehen in Spalte 48 und 49 (0-indiziert 47/48) Ziffern, sind EP und GP nicht sauber getrennt;
                 // in diesem Fall werden keine Preise übernommen.
-                bool isNachunternehmerLsKurz = true;
+                bool pricesSeparated = true;
                 if (line.Length > 48)
                 {
                     char ch47 = line[47];
                     char ch48 = line[48];
                     if (Char.IsDigit(ch47) && Char.IsDigit(ch48))
                     {
-                        isNachunternehmerLsKurz = false;
+                        pricesSeparated = false;
                     }
                 }
 
-                if (isNachunternehmerLsKurz)
+                if (pricesSeparated)
                 {
                     // Den EP lesen wir nur, wenn es kein 23 ist oder es sich um D84/86 handelt
                     if (recordType != "23" || _isD84 || _isD86) {

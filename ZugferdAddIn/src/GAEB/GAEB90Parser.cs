@@ -123,7 +123,7 @@ namespace ZugferdAddIn.GAEB
                             // und übernehmen die Preise. Fehlt die Position im Basis-Dokument, wird die Zeile übersprungen.
                             if (baseDoc != null)
                             {
-                                string currentOZ = SanitizeOZ(line, 2, 9);
+                                string currentOZ = SanitizeOZ(line, COL_POS_OZ_START, COL_POS_OZ_LEN);
                                 string formattedOZ = baseDoc.FormatOZ(currentOZ);
                                 var existingItem = baseDoc.GetAllItems().FirstOrDefault(item => 
                                         item.Ordnungszahl == formattedOZ || item.Ordnungszahl == currentOZ);
@@ -153,7 +153,7 @@ namespace ZugferdAddIn.GAEB
                         {
                             if (baseDoc != null)
                             {
-                                string currentOZ = SanitizeOZ(line, 2, 9);
+                                string currentOZ = SanitizeOZ(line, COL_POS_OZ_START, COL_POS_OZ_LEN);
                                 string formattedOZ = baseDoc.FormatOZ(currentOZ);
                                 var existingItem = baseDoc.GetAllItems().FirstOrDefault(item => 
                                         item.Ordnungszahl == formattedOZ || item.Ordnungszahl == currentOZ);
@@ -174,7 +174,7 @@ namespace ZugferdAddIn.GAEB
 
                             // Ohne Basis-Dokument: Preise der letzten Position mit gleicher OZ aktualisieren oder neue Position anlegen.
                             bool updatedLast = false;
-                            string currentOZ_Build = SanitizeOZ(line, 2, 9);
+                            string currentOZ_Build = SanitizeOZ(line, COL_POS_OZ_START, COL_POS_OZ_LEN);
                             string formattedOZ_Build = currentDoc.FormatOZ(currentOZ_Build);
 
                             if (groupStack.Count > 0 && groupStack.Peek().Items.Count > 0)
@@ -320,7 +320,7 @@ namespace ZugferdAddIn.GAEB
             if (current.Items.Count > 0)
             {
                 var lastItem = current.Items[^1];
-                string txt = line.GetFixedText(2, COL_TXT_LEN);
+                string txt = line.GetFixedText(COL_TXT_START, COL_TXT_LEN);
                 if (line.StartsWith("25"))
                 {
                     if (string.IsNullOrWhiteSpace(lastItem.Kurztext)) lastItem.Kurztext = txt;
@@ -342,7 +342,7 @@ namespace ZugferdAddIn.GAEB
             if (current.Items.Count > 0)
             {
                 var lastItem = current.Items[^1];
-                string txt = line.GetFixedText(2, COL_TXT_LEN);
+                string txt = line.GetFixedText(COL_TXT_START, COL_TXT_LEN);
                 if (string.IsNullOrWhiteSpace(lastItem.Bietertextergaenzung)) lastItem.Bietertextergaenzung = txt;
                 else lastItem.Bietertextergaenzung += " " + txt;
             }
@@ -352,7 +352,7 @@ namespace ZugferdAddIn.GAEB
         {
             GAEBItem item = new GAEBItem();
 
-            string rawOZ = SanitizeOZ(line, 2, 9);
+            string rawOZ = SanitizeOZ(line, COL_POS_OZ_START, COL_POS_OZ_LEN);
             item.Ordnungszahl = currentDoc.FormatOZ(rawOZ);
             item.IsHinweis = (recordType == "20");
 
@@ -468,7 +468,7 @@ namespace ZugferdAddIn.GAEB
             string rawOZ = SanitizeOZ(line, 2, 9);
             item.Ordnungszahl = currentDoc.FormatOZ(rawOZ);
 
-            string txtSrc = line.GetFixedText(11, COL_SUM_TXT_LEN);
+            string txtSrc = line.GetFixedText(COL_SUM_TXT_START, COL_SUM_TXT_LEN);
             string cleanSrc = txtSrc.Trim();
             decimal? gp = null;
             
@@ -491,7 +491,7 @@ namespace ZugferdAddIn.GAEB
                 }
                 if (line.Length > 49)
                 {
-                    gp = ParseDecimal(line.GetFixedText(49, 13), 2);
+                    gp = ParseDecimal(line.GetFixedText(COL_SUM_PRICE_START, COL_SUM_PRICE_LEN), 2);
                 }
             }
 

@@ -46,7 +46,6 @@ namespace ZugferdAddIn.GAEB
 
         public GAEBDocument ParseGAEBFile(string filePath, GAEBDocument? baseDoc = null, IProgress<int>? progress = null)
         {
-            int quantity = 1;
             _isD84 = false;
             _isD86 = false;
 
@@ -203,7 +202,7 @@ namespace ZugferdAddIn.GAEB
                             }
                             if (newItem.Gesamtpreis.HasValue && (!newItem.Preis.HasValue || newItem.Preis.Value == 0))
                             {
-                                newItem.Menge = quantity;// Annahme: 1 Einheit, da keine bessere Information vorhanden ist
+                                newItem.Menge = 1;// Annahme: 1 Einheit, da keine bessere Information vorhanden ist
                                 newItem.Preis = newItem.Gesamtpreis;
                                 newItem.Einheit = "psch";
                             }

@@ -118,18 +118,18 @@ namespace ZugferdAddIn.GAEB
                     {
                         // Logic for D84 (Enrichment)
                         string targetOZ = ctx.BaseDocument.FormatOZ(ctx.CurrentItem.Ordnungszahl ?? string.Empty);
-                        GAEBItem temp = ctx.BaseDocument.GetAllItems().FirstOrDefault(
+                        GAEBItem existingItem = ctx.BaseDocument.GetAllItems().FirstOrDefault(
                             (GAEBItem i) => i.Ordnungszahl == targetOZ || i.Ordnungszahl == ctx.CurrentItem.Ordnungszahl);
-                        if (temp != null)
+                        if (existingItem != null)
                         {
-                            if (ctx.CurrentItem.Preis.HasValue) temp.Preis = ctx.CurrentItem.Preis;
-                            if (ctx.CurrentItem.Gesamtpreis.HasValue) temp.Gesamtpreis = ctx.CurrentItem.Gesamtpreis;
-                            if (!temp.Menge.HasValue && temp.Preis.HasValue && temp.Preis.Value != decimal.Zero && temp.Gesamtpreis.HasValue)
-                                temp.Menge = Math.Round(temp.Gesamtpreis.Value / temp.Preis.Value, 3);
-                            if (!temp.Preis.HasValue && temp.Menge.HasValue && temp.Menge.Value != decimal.Zero && temp.Gesamtpreis.HasValue)
-                                temp.Preis = temp.Gesamtpreis.Value / temp.Menge.Value;
-                            if (!temp.Gesamtpreis.HasValue && temp.Menge.HasValue && temp.Preis.HasValue)
-                                temp.Gesamtpreis = temp.Menge.Value * temp.Preis.Value;
+                            if (ctx.CurrentItem.Preis.HasValue) existingItem.Preis = ctx.CurrentItem.Preis;
+                            if (ctx.CurrentItem.Gesamtpreis.HasValue) existingItem.Gesamtpreis = ctx.CurrentItem.Gesamtpreis;
+                            if (!existingItem.Menge.HasValue && existingItem.Preis.HasValue && existingItem.Preis.Value != decimal.Zero && existingItem.Gesamtpreis.HasValue)
+                                existingItem.Menge = Math.Round(existingItem.Gesamtpreis.Value / existingItem.Preis.Value, 3);
+                            if (!existingItem.Preis.HasValue && existingItem.Menge.HasValue && existingItem.Menge.Value != decimal.Zero && existingItem.Gesamtpreis.HasValue)
+                                existingItem.Preis = existingItem.Gesamtpreis.Value / existingItem.Menge.Value;
+                            if (!existingItem.Gesamtpreis.HasValue && existingItem.Menge.HasValue && existingItem.Preis.HasValue)
+                                existingItem.Gesamtpreis = existingItem.Menge.Value * existingItem.Preis.Value;
                         }
                     }
                     else

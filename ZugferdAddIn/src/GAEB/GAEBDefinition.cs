@@ -12,13 +12,13 @@ namespace ZugferdAddIn.GAEB
         private readonly IGAEBXMLParserService _gaebXMLParser;
 
         public GAEBDefinition(
-            IGAEB2000ParserService gAEB2000Parser,
-            IGAEB90ParserService gAEB90Parser,
-            IGAEBXMLParserService gAEBXMLParser)
+            IGAEB2000ParserService gaeb2000Parser,
+            IGAEB90ParserService gaeb90Parser,
+            IGAEBXMLParserService gaebXMLParser)
         {
-            _gaeb2000Parser = gAEB2000Parser;
-            _gaeb90Parser = gAEB90Parser;
-            _gaebXMLParser = gAEBXMLParser;
+            _gaeb2000Parser = gaeb2000Parser;
+            _gaeb90Parser = gaeb90Parser;
+            _gaebXMLParser = gaebXMLParser;
         }
 
         public GAEBDocument ParseGAEBFile(string filePath, GAEBDocument? baseDoc = null, IProgress<int>? progress = null)

@@ -64,12 +64,12 @@ namespace ZugferdAddIn.GAEB
             }
 
             string extension = Path.GetExtension(filePath).ToLower();
-            var isApr = extension.Contains("83");
-            var isEok = extension.Contains("84");
-            var isAk = extension.Contains("86");
-            return isApr ? GAEBTYPE.ANGEBOTSAUFFORDERUNG :
-                isEok ? GAEBTYPE.ANGEBOTSABGABE :
-                isAk ? GAEBTYPE.AUFTRAGSERTEILUNG :
+            var isAngebotsaufforderung = extension.Contains("83");
+            var isAngebotsabgabe = extension.Contains("84");
+            var isAuftragserteilung = extension.Contains("86");
+            return isAngebotsaufforderung ? GAEBTYPE.ANGEBOTSAUFFORDERUNG :
+                isAngebotsabgabe ? GAEBTYPE.ANGEBOTSABGABE :
+                isAuftragserteilung ? GAEBTYPE.AUFTRAGSERTEILUNG :
                 GAEBTYPE.NONE;
         }
     }

@@ -7,16 +7,16 @@ namespace ZugferdAddIn.GAEB
 {
     public static class OZLogic
     {
-        public static string OZParser(string _OZ)
+        public static string OZParser(string oz)
         {
-            if (!string.IsNullOrWhiteSpace(_OZ) && _OZ.Length <= 9)
+            if (!string.IsNullOrWhiteSpace(oz) && oz.Length <= 9)
             {
-                _OZ = _OZ.Replace(" ", "");
+                oz = oz.Replace(" ", "");
 
-                string ozLos = _OZ.Substring(0, Math.Min(2, _OZ.Length)).Trim();
-                string ozPos = _OZ.GetFixedText(2, 2).Trim();
-                string ozUp = _OZ.GetFixedText(4, 4).Trim();
-                string ozTl = _OZ.GetFixedText(8, 1).Trim();
+                string ozLos = oz.Substring(0, Math.Min(2, oz.Length)).Trim();
+                string ozPos = oz.GetFixedText(2, 2).Trim();
+                string ozUp = oz.GetFixedText(4, 4).Trim();
+                string ozTl = oz.GetFixedText(8, 1).Trim();
 
                 if (string.IsNullOrWhiteSpace(ozLos)) return string.Empty;
 

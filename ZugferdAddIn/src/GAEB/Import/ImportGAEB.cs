@@ -11,7 +11,7 @@ namespace ZugferdAddIn.GAEB
     public class ImportGAEB
     {
         private readonly IParserService _parser;
-        private readonly ImportManagerService _ImportManagerService;
+        private readonly ImportManagerService _importManagerService;
         private List<GroupRange> _groupRanges = new List<GroupRange>();
 
         // Startzeile im Blatt (1-basiert); Beispiel: Datei startet mit Headerzeile in Zeile 1
@@ -20,7 +20,7 @@ namespace ZugferdAddIn.GAEB
         public ImportGAEB(IParserService parser, ImportManagerService importManagerService)
         {
             _parser = parser;
-            _ImportManagerService = importManagerService;
+            _importManagerService = importManagerService;
         }
 
         #region Import Methoden
@@ -132,7 +132,7 @@ namespace ZugferdAddIn.GAEB
                 }
             });
 
-            _ImportManagerService._ImportManager.GetFileType(doc.GAEBFileType);
+            _importManagerService._ImportManager.GetFileType(doc.GAEBFileType);
         }
 
 

@@ -123,7 +123,7 @@ namespace ZugferdAddIn.GAEB
             {
                 try
                 {
-                    WriteToExcel.WriteGeabExcel(flatList, loadingScreen, _groupRanges);
+                    WriteToExcel.WriteGaebExcel(flatList, loadingScreen, _groupRanges);
                 }
                 catch (Exception ex)
                 {

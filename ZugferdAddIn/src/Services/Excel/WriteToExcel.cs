@@ -31,7 +31,7 @@ namespace ZugferdAddIn
             return ws;
         }
 
-        public static void WriteGeabExcel(List<object[]> data, WindowLoadingScreen window, List<GroupRange> groupRanges)
+        public static void WriteGaebExcel(List<object[]> data, WindowLoadingScreen window, List<GroupRange> groupRanges)
         {
             if (data == null || data.Count == 0)
                 return;

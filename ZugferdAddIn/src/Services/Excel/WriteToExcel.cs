@@ -156,10 +156,10 @@ namespace ZugferdAddIn
                 CleanUp.ReleaseCOMObject(rngPrices);
 
                 // Wrap text for column 6
-                Range rngColD = (Range)ws.Columns[6];
-                rngColD.WrapText = true;
-                rngColD.VerticalAlignment = XlVAlign.xlVAlignTop;
-                CleanUp.ReleaseCOMObject(rngColD);
+                Range rngColF = (Range)ws.Columns[6];
+                rngColF.WrapText = true;
+                rngColF.VerticalAlignment = XlVAlign.xlVAlignTop;
+                CleanUp.ReleaseCOMObject(rngColF);
 
                 if (window != null)
                     window.UpdateProgress(100, "Fertig!");

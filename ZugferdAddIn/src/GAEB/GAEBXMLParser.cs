@@ -68,13 +68,13 @@ namespace ZugferdAddIn.GAEB
                 return baseDoc;
             }
 
-            GAEBDocument.GAEBGroup? rootGroup = new GAEBDocument.GAEBGroup
+            GAEBDocument.GAEBGroup rootGroup = new GAEBDocument.GAEBGroup
             {
                 Titel = "Leistungsverzeichnis",
                 OZ = "LV",
                 ElementType = "root"
             };
-            doc.TopLevelGroups.Add(rootGroup!);
+            doc.TopLevelGroups.Add(rootGroup);
 
             // Find Outline / BoQ body
             var boqBody = xmlDoc.Descendants().FirstOrDefault(e => e.Name.LocalName == "BoQBody");

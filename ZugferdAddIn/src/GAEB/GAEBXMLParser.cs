@@ -91,7 +91,7 @@ namespace ZugferdAddIn.GAEB
             return doc;
         }
 
-        private void ProcessBoQBody(XElement boqBody, GAEBDocument.GAEBGroup parentGroup, GAEBDocument doc, ref int iCounter, int totalItems, IProgress<int>? progress)
+        private void ProcessBoQBody(XElement boqBody, GAEBDocument.GAEBGroup parentGroup, GAEBDocument doc, ref int counter, int totalItems, IProgress<int>? progress)
         {
             if (boqBody == null) return;
 
@@ -114,7 +114,7 @@ namespace ZugferdAddIn.GAEB
                     var subBody = child.Elements().FirstOrDefault(e => e.Name.LocalName == "BoQBody");
                     if (subBody != null)
                     {
-                        ProcessBoQBody(subBody, group, doc, ref iCounter, totalItems, progress);
+                        ProcessBoQBody(subBody, group, doc, ref counter, totalItems, progress);
                     }
                 }
                 else if (child.Name.LocalName == "Itemlist")
@@ -161,10 +161,10 @@ namespace ZugferdAddIn.GAEB
                         };
 
                         parentGroup.Items.Add(item);
-                        iCounter++;
+                        counter++;
 
                         if (totalItems > 0 && progress != null)
-                            progress.Report((iCounter * 100) / totalItems);
+                            progress.Report((counter * 100) / totalItems);
                     }
                 }
             }

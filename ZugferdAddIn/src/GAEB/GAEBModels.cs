@@ -10,16 +10,16 @@ namespace ZugferdAddIn.GAEB
     /// </summary>
     public class GAEBDocument
     {
-        public System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBDocument.GAEBGroup> TopLevelGroups { get; set; } = new System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBDocument.GAEBGroup>();
+        public List<GAEBGroup> TopLevelGroups { get; set; } = new List<GAEBGroup>();
         public string? Waehrung = "EUR";
         public string OzMaske { get; set; } = "";
-        public System.Collections.Generic.List<int> OzStrukturLaengen { get; set; } = new System.Collections.Generic.List<int>();
-        public ZugferdAddIn.GAEB.GAEBTYPE GAEBFileType { get; set; }
+        public List<int> OzStrukturLaengen { get; set; } = new List<int>();
+        public GAEBTYPE GAEBFileType { get; set; }
 
         // Helper method for the Excel Add-In, to retrieve all grouped items of a GAEB file in a simple list
-        public System.Collections.Generic.List<GAEBItem> GetAllItems()
+        public List<GAEBItem> GetAllItems()
         {
-            System.Collections.Generic.List<GAEBItem> allItems = new System.Collections.Generic.List<GAEBItem>();
+            List<GAEBItem> allItems = new List<GAEBItem>();
             foreach (GAEBGroup group in TopLevelGroups)
             {
                 CollectItems(group, allItems);
@@ -37,7 +37,7 @@ namespace ZugferdAddIn.GAEB
 
             try
             {
-                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                StringBuilder sb = new StringBuilder();
                 int startIndex = 0;
                 foreach (int len in OzStrukturLaengen)
                 {
@@ -62,7 +62,7 @@ namespace ZugferdAddIn.GAEB
             }
         }
 
-        private void CollectItems(GAEBGroup group, System.Collections.Generic.List<GAEBItem> list)
+        private void CollectItems(GAEBGroup group, List<GAEBItem> list)
         {
             list.AddRange(group.Items);
             foreach (GAEBGroup sub in group.SubGroups)
@@ -86,8 +86,8 @@ namespace ZugferdAddIn.GAEB
             /// OZ (Ordnungszahl) number of this BoQ category
             /// </summary>
             public string? OZ { get; set; }
-            public System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBDocument.GAEBGroup> SubGroups { get; set; } = new System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBDocument.GAEBGroup>();
-            public System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBItem> Items { get; set; } = new System.Collections.Generic.List<ZugferdAddIn.GAEB.GAEBItem>();
+            public List<GAEBGroup> SubGroups { get; set; } = new List<GAEBGroup>();
+            public List<GAEBItem> Items { get; set; } = new List<GAEBItem>();
         }
     }
 
@@ -128,11 +128,11 @@ namespace ZugferdAddIn.GAEB
         /// Dictionary that can contain additional XML data for this item (name and value pairs).
         /// Used for storing XML data that cannot be mapped directly in <see cref="GAEBItem"/>.
         /// </summary>
-        public System.Collections.Generic.Dictionary<string, string> AdditionalData { get; set; } = new System.Collections.Generic.Dictionary<string, string>();
+        public Dictionary<string, string> AdditionalData { get; set; } = new Dictionary<string, string>();
         /// <summary>
         /// Teilmengen (sub-quantities) of this item.
         /// </summary>
-        public System.Collections.Generic.List<GAEBSubCalculation> Teilmengen { get; set; } = new System.Collections.Generic.List<GAEBSubCalculation>();
+        public List<GAEBSubCalculation> Teilmengen { get; set; } = new List<GAEBSubCalculation>();
     }
 
     /// <summary>

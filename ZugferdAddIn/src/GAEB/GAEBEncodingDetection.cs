@@ -70,13 +70,13 @@ namespace ZugferdAddIn.GAEB
             // Prefer Windows-1252 over CP850 if Western chars are dominant
             else if (win1252Chars > cp850Chars)
             {
-                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+                Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
                 return Encoding.GetEncoding(1252);
             }
             // Default to CP850
             else
             {
-                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
+                Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
                 return Encoding.GetEncoding(850);
             }
         }

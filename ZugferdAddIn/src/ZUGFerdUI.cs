@@ -30,7 +30,7 @@ public class ZUGFerdUI : ExcelRibbon
     /// <summary>
     /// Privates Feld: eine Liste welche die verschiedenen Exportformate enthält: XRechnung und Rechnung
     /// </summary>
-    private List<string> _ExportList;
+    private List<string> _exportList;
 
     /// <summary>
     /// Privates Feld: der ausgewählte Export-Index
@@ -106,7 +106,7 @@ public class ZUGFerdUI : ExcelRibbon
     public ZUGFerdUI()
     {
         Instance = this;
-        _ExportList = GeneralData.ExportOptions;
+        _exportList = GeneralData.ExportOptions;
     }
     #endregion
 
@@ -235,12 +235,12 @@ public class ZUGFerdUI : ExcelRibbon
 
     public int GetItemCount(IRibbonControl control)
     {
-        return _ExportList.Count;
+        return _exportList.Count;
     }
 
     public string GetItemLabel(IRibbonControl control, int index)
     {
-        return _ExportList[index];
+        return _exportList[index];
     }
 
     public int GetSelectedDropdownIndex(IRibbonControl control)
@@ -251,9 +251,9 @@ public class ZUGFerdUI : ExcelRibbon
 
         GeneralSettingsService settings = scopedProvider.GetRequiredService<GeneralSettingsService>();
         if (settings._GeneralSettingsData.SelectedExportProfil == ExportProfileType.XRechnung)
-            return _selectedExportIndex = _ExportList.IndexOf(GeneralData.ExportOptions[0]);
+            return _selectedExportIndex = _exportList.IndexOf(GeneralData.ExportOptions[0]);
 
-        return _selectedExportIndex = _ExportList.IndexOf(GeneralData.ExportOptions[1]);
+        return _selectedExportIndex = _exportList.IndexOf(GeneralData.ExportOptions[1]);
     }
 
     public void OnDropDownChanged(IRibbonControl control, string selectedId, int selectedIndex)
@@ -908,7 +908,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
             AdvancedPaymentDataService paymentService = scopedProvider.GetRequiredService<AdvancedPaymentDataService>();
             GeneralSettingsService settingsService = scopedProvider.GetRequiredService<GeneralSettingsService>();
 
-            string exportOption = _ExportList[_selectedExportIndex];
+            string exportOption = _exportList[_selectedExportIndex];
             new ExportInvoiceData();
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);
@@ -963,7 +963,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
             AdvancedPaymentDataService paymentService = scopedProvider.GetRequiredService<AdvancedPaymentDataService>();
             GeneralSettingsService settingsService = scopedProvider.GetRequiredService<GeneralSettingsService>();
 
-            string exportOption = _ExportList[_selectedExportIndex];
+            string exportOption = _exportList[_selectedExportIndex];
             new ExportInvoiceData();
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);

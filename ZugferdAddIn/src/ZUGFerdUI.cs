@@ -812,7 +812,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         IServiceProvider scopedProvider = _checkWindows.ContainsKey(wbID)
             ? WorkbookScopeManager.GetProvider(wbID)
             : WorkbookScopeManager.GetProviderAndAddReference(wbID);
-        InvoiceDataService svcInvoiceDataService = scopedProvider.GetRequiredService<InvoiceDataService>();
+        InvoiceDataService invoiceService = scopedProvider.GetRequiredService<InvoiceDataService>();
 
         // Prüfen ob das Fenster existiert oder noch geöffnet werden muss
         if (!_checkWindows.ContainsKey(wbID))
@@ -868,7 +868,7 @@ public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHw
         else
         {
             // Werte setzen und Buttons ändern
-            svcInvoiceDataService._InvoiceData.IsCheckValid = true;
+            invoiceService._InvoiceData.IsCheckValid = true;
             RibbonGui?.Invalidate(); // GetVisibleAction invalidieren
 
             // Fenster anzeigen lassen

@@ -485,7 +485,7 @@ public class ZUGFerdUI : ExcelRibbon
             existing.Hide();
     }
 
-    public void ShowSideWindow(IRibbonControl _control, string wbID, IntPtr ownerHwnd)
+    public void ShowSideWindow(IRibbonControl control, string wbID, IntPtr ownerHwnd)
     {
         // Das Seitenfenster hält eine Referenz auf den Scope der Mappe, bis es endgültig geschlossen wird
         IServiceProvider scopedProvider = _sideWindows.ContainsKey(wbID)
@@ -501,7 +501,7 @@ public class ZUGFerdUI : ExcelRibbon
             newSideWindow.ShowInTaskbar = false;
             new WindowInteropHelper(newSideWindow).Owner = ownerHwnd;
 
-            string controlId = _control.Id;
+            string controlId = control.Id;
             newSideWindow.Closing += (s, e) =>
             {
                 // Nur verbergen, außer Excel schließt das Fenster
@@ -769,12 +769,12 @@ else
 /// Zeigt das Prüfprotokoll-Fenster (WindowCheck) für die aktuelle Arbeitsmappe an.
 /// Wrapper für den Ribbon-Button-Handler.
 /// </summary>
-/// <param name="_control">
+/// <param name="control">
 /// Der Ribbon-Kontext, über den das Prüfprotokoll-Fenster aufgerufen wurde.
 /// Nicht verwendet, aber im Ribbon-Handler-Signatur-Format enthalten.
 /// </param>
 /// <param name="wbID">ID der aktuellen Arbeitsmappe.</param>
-public void ShowCheckWindow(IRibbonControl _control, string wbID, IntPtr ownerHwnd)
+public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwnd)
 {
     if (POSNumbersPresent())
     {

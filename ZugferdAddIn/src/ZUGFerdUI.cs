@@ -1035,14 +1035,14 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
         OpenSettingsWindow(wbID, ownerHwnd);
     }
 
-    public void OpenSettingsWindow(string wbID, IntPtr ownerhwnd)
+    public void OpenSettingsWindow(string wbID, IntPtr ownerHwnd)
     {
         try
         {
             WindowGeneralSettings settingsWindow = WorkbookScopeManager.GetProviderAndAddReference(wbID)
                 .GetRequiredService<WindowGeneralSettings>();
             settingsWindow.ShowInTaskbar = false;
-            new WindowInteropHelper(settingsWindow).Owner = ownerhwnd;
+            new WindowInteropHelper(settingsWindow).Owner = ownerHwnd;
             settingsWindow.ShowDialog();
         }
         finally

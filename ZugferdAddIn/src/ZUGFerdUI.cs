@@ -909,7 +909,6 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
             GeneralSettingsService settingsService = scopedProvider.GetRequiredService<GeneralSettingsService>();
 
             string exportOption = _exportList[_selectedExportIndex];
-            new ExportInvoiceData();
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);
 
@@ -964,7 +963,6 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
             GeneralSettingsService settingsService = scopedProvider.GetRequiredService<GeneralSettingsService>();
 
             string exportOption = _exportList[_selectedExportIndex];
-            new ExportInvoiceData();
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);
 

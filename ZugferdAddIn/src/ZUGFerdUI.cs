@@ -884,8 +884,7 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
         }
 
         // Daten im Fenster (VM) laden
-        object dataContext = checkWindow.DataContext;        
-        if (dataContext is WindowCheckViewModel vm)
+        if (checkWindow.DataContext is WindowCheckViewModel vm)
         {
             ExcelAsyncUtil.QueueAsMacro(() =>
             {

@@ -911,7 +911,7 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);
 
-            string filePath = ShowSafeDialog(exportOption, settingsService._GeneralSettingsData.StandardSavePath);
+            string filePath = ShowSaveDialog(exportOption, settingsService._GeneralSettingsData.StandardSavePath);
             if (!string.IsNullOrWhiteSpace(filePath))
                 exportData.ExportInvoice(exportOption, filePath, false, _app, wbID);
         }
@@ -965,7 +965,7 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
             ExportData exportData = new ExportData(companyService._CompanyData, invoiceService._InvoiceData,
                 settingsService._GeneralSettingsData, chargesService._AdditionalChargesData, paymentService._AdvancedPaymentData);
 
-            string filePath = ShowSafeDialog(exportOption, settingsService._GeneralSettingsData.StandardSavePath);
+            string filePath = ShowSaveDialog(exportOption, settingsService._GeneralSettingsData.StandardSavePath);
             if (!string.IsNullOrWhiteSpace(filePath))
                 exportData.ExportInvoice(exportOption, filePath, true, _app, wbID);
         }
@@ -979,7 +979,7 @@ public void ShowCheckWindow(IRibbonControl control, string wbID, IntPtr ownerHwn
     /// <summary>
     /// Zeigt den Speichern-Dialog passend zum Exportformat (XML oder PDF).
     /// </summary>
-    public static string ShowSafeDialog(string exportOption, string initialPath)
+    public static string ShowSaveDialog(string exportOption, string initialPath)
     {
         if (string.IsNullOrWhiteSpace(initialPath))
             initialPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);

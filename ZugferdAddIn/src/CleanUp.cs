@@ -4,14 +4,14 @@ namespace ZugferdAddIn
 {
     public static class CleanUp
     {
-        public static void ReleaseCOMObject(object _comObject)
+        public static void ReleaseCOMObject(object comObject)
         {
-            if (_comObject == null) { return; }
+            if (comObject == null) { return; }
             try
             {
-                if (Marshal.IsComObject(_comObject))
+                if (Marshal.IsComObject(comObject))
                 {
-                    Marshal.ReleaseComObject(_comObject);
+                    Marshal.ReleaseComObject(comObject);
                 }
             }
             catch (Exception)

@@ -86,7 +86,7 @@ namespace ZugferdAddIn
                 else
                 {
                     var cleanedValue = (value ?? string.Empty).Trim().Replace(" ", "").ToUpper();
-                    IsPaymentAccountIdentifierInvalid = ValidationMethods.isIBANInvalid(cleanedValue);
+                    IsPaymentAccountIdentifierInvalid = ValidationMethods.IsIBANInvalid(cleanedValue);
                 }
                 OnPropertyChanged(nameof(PaymentAccountIdentifier));
             }
@@ -126,7 +126,7 @@ namespace ZugferdAddIn
                 }
                 else
                 {
-                    IsLeitwegIDInvalid = ValidationMethods.isLeitwegIDInvalid(cleanedValue);
+                    IsLeitwegIDInvalid = ValidationMethods.IsLeitwegIDInvalid(cleanedValue);
                 }
                 OnPropertyChanged(nameof(LeitwegID));
             }

@@ -29,7 +29,7 @@ public static class ValidationMethods
     };
 
     /// <summary>IBAN: Länge je Land und Prüfsumme (Modulo 97).</summary>
-    public static bool isIBANInvalid(string iban)
+    public static bool IsIBANInvalid(string iban)
     {
         if (string.IsNullOrWhiteSpace(iban) || !Regex.IsMatch(iban, @"^[A-Z]{2}\d{2}[A-Z0-9]+$"))
             return true;
@@ -65,7 +65,7 @@ public static class ValidationMethods
     }
 
     /// <summary>Leitweg-ID: Grobadressierung, optionale Feinadressierung und Prüfziffer (ISO 7064, Modulo 97-10).</summary>
-    public static bool isLeitwegIDInvalid(string leitwegID)
+    public static bool IsLeitwegIDInvalid(string leitwegID)
     {
         if (string.IsNullOrWhiteSpace(leitwegID) || !Regex.IsMatch(leitwegID, @"^\d{2,12}(-[A-Z0-9]{1,30})?-\d{2}$"))
             return true;

@@ -30,7 +30,7 @@ namespace ZugferdAddIn
                 else
                 {
                     string normalized = (value ?? string.Empty).Trim().Replace(" ", "").ToUpper();
-                    IsPaymentAccountIdentifierInvalid = ValidationMethods.isIBANInvalid(normalized);
+                    IsPaymentAccountIdentifierInvalid = ValidationMethods.IsIBANInvalid(normalized);
                 }
                 OnPropertyChanged(nameof(PaymentAccountIdentifier));
                 

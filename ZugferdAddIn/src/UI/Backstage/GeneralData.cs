@@ -39,7 +39,7 @@ namespace ZugferdAddIn.UI
             { "Verpackung / Paletten", 148 }
         };
 
-        public static readonly List<string> states =
+        public static readonly List<string> States =
         [
             "Baden-Württemberg",
             "Bayern",
@@ -59,7 +59,7 @@ namespace ZugferdAddIn.UI
             "Thüringen"
         ];
 
-        public static readonly List<string> currency =
+        public static readonly List<string> Currencies =
         [
             "UAE Dirham (AED)",
             "Afghani (AFN)",
@@ -240,7 +240,7 @@ namespace ZugferdAddIn.UI
             "Zimbabwe Gold (ZWG)"
         ];
 
-        public static readonly List<string> countries =
+        public static readonly List<string> Countries =
         [
                                     "Andorra (AD)",
                                 "United Arab Emirates (the) (AE)",

@@ -46,12 +46,12 @@ namespace ZugferdAddIn.UI.ViewModel
         /// <summary>
         ///     Returns the states required for the combobox
         /// </summary>
-        public List<string> States { get; } = GeneralData.states;
+        public List<string> States { get; } = GeneralData.States;
 
         /// <summary>
         ///     Returns the countries required for the combobox
         /// </summary>
-        public List<string> Countries { get; } = GeneralData.countries;
+        public List<string> Countries { get; } = GeneralData.Countries;
 
         /// <summary>
         ///     Returns the companyprofile-names required for the combobox

@@ -287,8 +287,8 @@ namespace ZugferdAddIn.UI.ViewModel
         /// <summary>
         /// Zugriff auf die Listen aus anderen Daten-Dateien
         /// </summary>
-        public List<string> Currencies { get; } = GeneralData.currency;
-        public List<string> Countries { get; } = GeneralData.countries;
+        public List<string> Currencies { get; } = GeneralData.Currencies;
+        public List<string> Countries { get; } = GeneralData.Countries;
         public List<string> VATCategories { get; } = GeneralData.VATCategories;
         PaymentMeansTypeCode[] PaymentMeansTypeValues { get; } = (PaymentMeansTypeCode[])Enum.GetValues(typeof(PaymentMeansTypeCode));
         public List<string> PaymentMeansTypeCodes { get; } = Enum.GetNames(typeof(PaymentMeansTypeCode)).ToList();

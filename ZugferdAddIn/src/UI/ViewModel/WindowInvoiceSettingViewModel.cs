@@ -24,9 +24,9 @@ namespace ZugferdAddIn.UI.ViewModel
         public ICommand ResetCommand { get; }
         public ICommand ExportCommand { get; }
         public ICommand ImportCommand { get; }
-        public List<string> States { get; } = GeneralData.states;
-        public List<string> Countries { get; } = GeneralData.countries;
-        public List<string> Currencies { get; } = GeneralData.currency;
+        public List<string> States { get; } = GeneralData.States;
+        public List<string> Countries { get; } = GeneralData.Countries;
+        public List<string> Currencies { get; } = GeneralData.Currencies;
 
         private InvoiceTypeCode[] InvoiceTypeValues { get; } = (InvoiceTypeCode[])Enum.GetValues(typeof(InvoiceTypeCode));   
 

@@ -77,7 +77,7 @@ namespace ZugferdAddIn
             AllowedExtensions.RemoveAll(e => prefixesToRemove.Any(p => e.StartsWith(p, StringComparison.OrdinalIgnoreCase)));
         }
 
-        public void GetFileType(GAEB.GAEBTYPE gaebType)
+        public void MarkFileTypeImported(GAEB.GAEBTYPE gaebType)
         {
             switch (gaebType)
             {

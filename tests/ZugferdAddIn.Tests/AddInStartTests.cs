@@ -50,7 +50,7 @@ namespace ZugferdAddIn.Tests
                 charges.SaveAdditionalChargesData();
                 var imports = provider.GetRequiredService<ImportManagerService>();
                 imports._ImportManager.Imported83FileName = "lv.x83";
-                imports._ImportManager.GetFileType(GAEBTYPE.ANGEBOTSAUFFORDERUNG);
+                imports._ImportManager.MarkFileTypeImported(GAEBTYPE.ANGEBOTSAUFFORDERUNG);
                 imports.SaveImportManagerData();
                 string path = Path.Combine(Directory.CreateTempSubdirectory("wb").FullName, "rechnung.xlsx");
                 wb.SaveAs(path);

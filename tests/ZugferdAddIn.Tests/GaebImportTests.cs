@@ -236,12 +236,12 @@ namespace ZugferdAddIn.Tests
             if (file83 != "")
             {
                 manager.Imported83FileName = file83;
-                manager.GetFileType(GAEBTYPE.ANGEBOTSAUFFORDERUNG);
+                manager.MarkFileTypeImported(GAEBTYPE.ANGEBOTSAUFFORDERUNG);
             }
             if (file84 != "")
             {
                 manager.Imported84FileName = file84;
-                manager.GetFileType(GAEBTYPE.ANGEBOTSABGABE);
+                manager.MarkFileTypeImported(GAEBTYPE.ANGEBOTSABGABE);
             }
 
             Assert.Equal(allowed, string.Join(" ", manager.AllowedExtensions));
@@ -251,7 +251,7 @@ namespace ZugferdAddIn.Tests
         public void ImportManagerAllowsNothingAfterAnOrderAndEverythingAfterAReset()
         {
             var manager = new ImportManager { Imported86FileName = "auftrag.x86" };
-            manager.GetFileType(GAEBTYPE.AUFTRAGSERTEILUNG);
+            manager.MarkFileTypeImported(GAEBTYPE.AUFTRAGSERTEILUNG);
             Assert.Empty(manager.AllowedExtensions);
 
             manager.ResetImports();

@@ -132,7 +132,7 @@ namespace ZugferdAddIn.GAEB
                 }
             });
 
-            _importManagerService._ImportManager.GetFileType(doc.GAEBFileType);
+            _importManagerService._ImportManager.MarkFileTypeImported(doc.GAEBFileType);
         }
 
 

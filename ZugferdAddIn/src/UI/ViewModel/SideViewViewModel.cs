@@ -22,22 +22,22 @@ namespace ZugferdAddIn.UI.ViewModel
         public ICommand RemoveFile { get; }
 
         private readonly ImportGAEB _parser;
-        private readonly ImportManagerService _ImportManagerService;
-        private readonly GeneralSettingsService _GeneralSettingsService;
+        private readonly ImportManagerService _importManagerService;
+        private readonly GeneralSettingsService _generalSettingsService;
 
         public SideViewViewModel(ImportGAEB parser, ImportManagerService manager, GeneralSettingsService generalSettingsService)
         {
             _parser = parser;
-            _ImportManagerService = manager;
-            _GeneralSettingsService = generalSettingsService;
-            _ImportManagerService.LoadImportManagerData();
+            _importManagerService = manager;
+            _generalSettingsService = generalSettingsService;
+            _importManagerService.LoadImportManagerData();
             CancelCommand = new RelayCommand(ExecuteCancel);
             RemoveFile = new RelayCommand(ExecuteRemove);
             try
             {
-                if (_GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[0] == null)
+                if (_generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[0] == null)
                 {
-                    _GeneralSettingsService._GeneralSettingsData.resetSideWindow();
+                    _generalSettingsService._GeneralSettingsData.resetSideWindow();
                 }
             }
             catch { }
@@ -46,15 +46,15 @@ namespace ZugferdAddIn.UI.ViewModel
         /// <summary>
         /// Gibt true zurück, wenn eine D83-Datei importiert wurde
         /// </summary>
-        public bool Is83FileImported { get { return _ImportManagerService._ImportManager.Is83FileImported; } }
+        public bool Is83FileImported { get { return _importManagerService._ImportManager.Is83FileImported; } }
         /// <summary>
         /// Gibt true zurück, wenn eine D84-Datei importiert wurde
         /// </summary>
-        public bool Is84FileImported { get { return _ImportManagerService._ImportManager.Is84FileImported; } }
+        public bool Is84FileImported { get { return _importManagerService._ImportManager.Is84FileImported; } }
         /// <summary>
         /// Gibt true zurück, wenn eine D86-Datei importiert wurde
         /// </summary>
-        public bool Is86FileImported { get { return _ImportManagerService._ImportManager.Is86FileImported; } }
+        public bool Is86FileImported { get { return _importManagerService._ImportManager.Is86FileImported; } }
         /// <summary>
         /// Gibt true zurück, wenn der Importvorgang abgeschlossen ist
         /// </summary>
@@ -74,8 +74,8 @@ namespace ZugferdAddIn.UI.ViewModel
         /// </summary>
         public string Imported83Name
         {
-            get { return Path.GetFileName(_ImportManagerService._ImportManager.Imported83FileName); }
-            set { _ImportManagerService._ImportManager.Imported83FileName = value; OnPropertyChanged(nameof(Imported83Name)); }
+            get { return Path.GetFileName(_importManagerService._ImportManager.Imported83FileName); }
+            set { _importManagerService._ImportManager.Imported83FileName = value; OnPropertyChanged(nameof(Imported83Name)); }
         }
 
         /// <summary>
@@ -83,8 +83,8 @@ namespace ZugferdAddIn.UI.ViewModel
         /// </summary>
         public string Imported84Name
         {
-            get { return Path.GetFileName(_ImportManagerService._ImportManager.Imported84FileName); }
-            set { _ImportManagerService._ImportManager.Imported84FileName = value; OnPropertyChanged(nameof(Imported84Name)); }
+            get { return Path.GetFileName(_importManagerService._ImportManager.Imported84FileName); }
+            set { _importManagerService._ImportManager.Imported84FileName = value; OnPropertyChanged(nameof(Imported84Name)); }
         }
 
         /// <summary>
@@ -92,8 +92,8 @@ namespace ZugferdAddIn.UI.ViewModel
         /// </summary>
         public string Imported86Name
         {
-            get { return Path.GetFileName(_ImportManagerService._ImportManager.Imported86FileName); }
-            set { _ImportManagerService._ImportManager.Imported86FileName = value; OnPropertyChanged(nameof(Imported86Name)); }
+            get { return Path.GetFileName(_importManagerService._ImportManager.Imported86FileName); }
+            set { _importManagerService._ImportManager.Imported86FileName = value; OnPropertyChanged(nameof(Imported86Name)); }
         }
         /// <summary>
         /// Prüft ob die Datei mit ihren Endungen zu den Erlaubten Gaeb-Dateien gehört
@@ -105,7 +105,7 @@ namespace ZugferdAddIn.UI.ViewModel
             if (string.IsNullOrEmpty(filePath)) return false;
 
             string ext = Path.GetExtension(filePath).ToLower();
-            return _ImportManagerService._ImportManager.AllowedExtensions.Contains(ext);
+            return _importManagerService._ImportManager.AllowedExtensions.Contains(ext);
         }
         /// <summary>
         /// Prüft ob die Datei von der Anwendung unterstützt wird
@@ -117,7 +117,7 @@ namespace ZugferdAddIn.UI.ViewModel
             if (string.IsNullOrEmpty(filePath)) return false;
 
             string ext = Path.GetExtension(filePath).ToLower();
-            return _ImportManagerService._ImportManager.SupportedExtensions.Contains(ext);
+            return _importManagerService._ImportManager.SupportedExtensions.Contains(ext);
         }
         /// <summary>
         /// Prüft ob die Datei die Endung der Aktuellen Gaeb-Version hat
@@ -129,7 +129,7 @@ namespace ZugferdAddIn.UI.ViewModel
             if (string.IsNullOrEmpty(filePath)) return false;
 
             string ext = Path.GetExtension(filePath).ToLower();
-            return _ImportManagerService._ImportManager.CurrentGAEBExtension.Contains(ext);
+            return _importManagerService._ImportManager.CurrentGAEBExtension.Contains(ext);
         }
         /// <summary>
         /// handelt droppen auf dem importFenster
@@ -150,40 +150,40 @@ namespace ZugferdAddIn.UI.ViewModel
                     Imported83Name = filePath;
                     if (!string.IsNullOrWhiteSpace(Imported84Name))
                     {
-                        _parser.ImportGaebWithPricesAsync(_ImportManagerService._ImportManager.Imported83FileName, _ImportManagerService._ImportManager.Imported84FileName);
+                        _parser.ImportGaebWithPricesAsync(_importManagerService._ImportManager.Imported83FileName, _importManagerService._ImportManager.Imported84FileName);
                     }
                     else
                     {
                         _parser.ImportGaebFile(filePath, null);
                     }
-                    _ImportManagerService._ImportManager.Is83FileImported = true;
+                    _importManagerService._ImportManager.Is83FileImported = true;
                 }
                 else if (type == GAEBTYPE.ANGEBOTSABGABE)
                 {
                     Imported84Name = filePath;
                     if (!string.IsNullOrWhiteSpace(Imported83Name))
                     {
-                        _parser.ImportGaebWithPricesAsync(_ImportManagerService._ImportManager.Imported83FileName, _ImportManagerService._ImportManager.Imported84FileName);
+                        _parser.ImportGaebWithPricesAsync(_importManagerService._ImportManager.Imported83FileName, _importManagerService._ImportManager.Imported84FileName);
                     }
                     else
                     {
                         _parser.ImportGaebFile(filePath, null);
                     }
-                    _ImportManagerService._ImportManager.Is84FileImported = true;
+                    _importManagerService._ImportManager.Is84FileImported = true;
                 }
                 else if (type == GAEBTYPE.AUFTRAGSERTEILUNG)
                 {
                     Imported86Name = filePath;
                     _parser.ImportGaebFile(filePath, null);
-                    _ImportManagerService._ImportManager.Is86FileImported = true;
+                    _importManagerService._ImportManager.Is86FileImported = true;
                 }
 
 
 
-                _ImportManagerService._ImportManager.ChangeAllowedExtensions();//Update the file extensions we allow based on if its already there or not
+                _importManagerService._ImportManager.ChangeAllowedExtensions();//Update the file extensions we allow based on if its already there or not
                 UpdateUI();
 
-                _ImportManagerService.SaveImportManagerData();
+                _importManagerService.SaveImportManagerData();
             }
         }
         /// <summary>
@@ -194,7 +194,7 @@ namespace ZugferdAddIn.UI.ViewModel
         public string DropErrorText(string filePath)
         {
             string ext = Path.GetExtension(filePath).ToLower();
-            if (_ImportManagerService._ImportManager.Is86FileImported || (_ImportManagerService._ImportManager.Is83FileImported && _ImportManagerService._ImportManager.Is84FileImported))
+            if (_importManagerService._ImportManager.Is86FileImported || (_importManagerService._ImportManager.Is83FileImported && _importManagerService._ImportManager.Is84FileImported))
             {
                 if (ext.Contains("86"))
                 {
@@ -202,14 +202,14 @@ namespace ZugferdAddIn.UI.ViewModel
                 }
             }
 
-            if (_ImportManagerService._ImportManager.Is83FileImported)
+            if (_importManagerService._ImportManager.Is83FileImported)
             {
                 if (ext.Contains("83"))
                 {
                     return FormTexts.ImportWindow_DropText_D83;
                 }
             }
-            if (_ImportManagerService._ImportManager.Is84FileImported)
+            if (_importManagerService._ImportManager.Is84FileImported)
             {
                 if (ext.Contains("84"))
                 {
@@ -274,32 +274,32 @@ namespace ZugferdAddIn.UI.ViewModel
 
         public double? WindowWidth
         {
-            get { return _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[2]; }
-            set { _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[2] = value; }
+            get { return _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[2]; }
+            set { _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[2] = value; }
         }
         public double? WindowHeight
         {
-            get { return _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[3]; }
-            set { _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[3] = value; }
+            get { return _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[3]; }
+            set { _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[3] = value; }
         }
         public double? WindowLeft
         {
-            get { return _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[0]; }
-            set { _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[0] = value; }
+            get { return _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[0]; }
+            set { _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[0] = value; }
         }
         public double? WindowTop
         {
-            get { return _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[1]; }
-            set { _GeneralSettingsService._GeneralSettingsData.SideWindowPosAndSize[1] = value; }
+            get { return _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[1]; }
+            set { _generalSettingsService._GeneralSettingsData.SideWindowPosAndSize[1] = value; }
         }
 
         public string DialogFilter //-> Like this: "Text Files|*.txt;*.gaeb;*.xyz|PDF Files|*.pdf|All Files|*.*";
         {
             get
             {
-                if (_ImportManagerService._ImportManager.AllowedExtensions.Count > 0)
+                if (_importManagerService._ImportManager.AllowedExtensions.Count > 0)
                 {
-                    var wildcards = _ImportManagerService._ImportManager.AllowedExtensions.Select(ext => $"*{ext}");
+                    var wildcards = _importManagerService._ImportManager.AllowedExtensions.Select(ext => $"*{ext}");
 
                     // Wir verbinden sie mit Semikolons (;)
                     string extensionsJoined = string.Join(";", wildcards);
@@ -330,21 +330,21 @@ namespace ZugferdAddIn.UI.ViewModel
                 {
                     case "83":
                         Imported83Name = string.Empty;
-                        _ImportManagerService._ImportManager.Is83FileImported = false;
+                        _importManagerService._ImportManager.Is83FileImported = false;
                         break;
                     case "84":
                         Imported84Name = string.Empty;
-                        _ImportManagerService._ImportManager.Is84FileImported = false;
+                        _importManagerService._ImportManager.Is84FileImported = false;
                         break;
                     case "86":
                         Imported86Name = string.Empty;
-                        _ImportManagerService._ImportManager.Is86FileImported = false;
+                        _importManagerService._ImportManager.Is86FileImported = false;
                         break;
                 }
-                _ImportManagerService.SaveImportManagerData();
+                _importManagerService.SaveImportManagerData();
 
 
-                _ImportManagerService._ImportManager.ChangeAllowedExtensions();
+                _importManagerService._ImportManager.ChangeAllowedExtensions();
                 UpdateUI();
             }
         }

@@ -14,12 +14,12 @@ namespace ZugferdAddIn.UI.ViewModel
 {
     public class WindowGeneralSettingsViewModel : ObservableObject
     {
-        private readonly GeneralSettingsService _GeneralSettingsService;
-        private readonly CompanyDataService _CompanyDataService;
+        private readonly GeneralSettingsService _generalSettingsService;
+        private readonly CompanyDataService _companyDataService;
 
-        public GeneralSettings GeneralSettings => _GeneralSettingsService._GeneralSettingsData;
+        public GeneralSettings GeneralSettings => _generalSettingsService._GeneralSettingsData;
         int _selectedCompanyProfileIndex = -1;
-        string? _CompanyToAdd = "";
+        string? _companyToAdd = "";
         bool _showValidationErrors = false;
         bool _hideOptionalFields = false;
         public Dictionary<string, bool> RequiredFields { get; private set; }
@@ -224,19 +224,19 @@ namespace ZugferdAddIn.UI.ViewModel
         }
         public string SaveFolderPath
         {
-            get => _GeneralSettingsService._GeneralSettingsData.StandardSavePath;
+            get => _generalSettingsService._GeneralSettingsData.StandardSavePath;
             set
             {
-                _GeneralSettingsService._GeneralSettingsData.StandardSavePath = value;
+                _generalSettingsService._GeneralSettingsData.StandardSavePath = value;
                 OnPropertyChanged(nameof(SaveFolderPath));
             }
         }
         public string CompanyToAdd
         {
-            get => _CompanyToAdd ?? string.Empty;
+            get => _companyToAdd ?? string.Empty;
             set
             {
-                _CompanyToAdd = value;
+                _companyToAdd = value;
                 OnPropertyChanged(nameof(CompanyToAdd));
             }
         }
@@ -302,8 +302,8 @@ namespace ZugferdAddIn.UI.ViewModel
         /// <param name="companyDataService">Der Dienst zum Speichern der Firmendaten.</param>
         public WindowGeneralSettingsViewModel(GeneralSettingsService data, CompanyDataService companyDataService)
         {
-            _GeneralSettingsService = data;
-            _CompanyDataService = companyDataService;
+            _generalSettingsService = data;
+            _companyDataService = companyDataService;
 
             LoadTemplatesFromFolder();
             SaveCommand = new RelayCommand(ExecuteSave);
@@ -423,7 +423,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     GeneralSettings.CompanyProfile.Add(CompanyToAdd);
                     string fileName = CompanyToAdd.Replace(" ", "").Trim();
                     string fileDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Main.InstallFolderName, "UserData", fileName + ".json");
-                    _CompanyDataService.SaveCompanyData(fileDataPath);
+                    _companyDataService.SaveCompanyData(fileDataPath);
                     SelectedCompanyProfileIndex = CompanyProfiles.IndexOf(CompanyToAdd);
                     CompanyToAdd = string.Empty;
                 }
@@ -600,7 +600,7 @@ namespace ZugferdAddIn.UI.ViewModel
                 GeneralSettings.InvoiceTemplate = InvoiceTemplates[SelectedInvoiceTemplateIndex];
 
                 window.DialogResult = true;
-                _GeneralSettingsService.SaveGeneralSettings();
+                _generalSettingsService.SaveGeneralSettings();
                 window.Close();
             }
         }

@@ -15,8 +15,8 @@ namespace ZugferdAddIn.UI.ViewModel
 {
     public class WindowInvoiceSettingViewModel : ObservableObject
     {
-        private readonly InvoiceDataService _InvoiceDataService;
-        private readonly GeneralSettingsService _GeneralSettingsService;
+        private readonly InvoiceDataService _invoiceDataService;
+        private readonly GeneralSettingsService _generalSettingsService;
         public Dictionary<string, bool> RequiredFields { get; private set; }
 
         public ICommand SaveCommand { get; }
@@ -45,11 +45,11 @@ namespace ZugferdAddIn.UI.ViewModel
                                     .ToList();
         public WindowInvoiceSettingViewModel(InvoiceDataService data, GeneralSettingsService generalSettingsService)
         {
-            _InvoiceDataService = data;
+            _invoiceDataService = data;
 
-            _GeneralSettingsService = generalSettingsService;
+            _generalSettingsService = generalSettingsService;
 
-            RequiredFields = ProfileRequirements.InvoiceIsRequiredList(_GeneralSettingsService._GeneralSettingsData.SelectedExportProfil);
+            RequiredFields = ProfileRequirements.InvoiceIsRequiredList(_generalSettingsService._GeneralSettingsData.SelectedExportProfil);
             
             SaveCommand = new RelayCommand(ExecuteSave);
             CancelCommand = new RelayCommand(ExecuteCancel);
@@ -58,7 +58,7 @@ namespace ZugferdAddIn.UI.ViewModel
             ImportCommand = new RelayCommand(ExecuteImport);
         }
 
-        public InvoiceData InvoiceData => _InvoiceDataService._InvoiceData;
+        public InvoiceData InvoiceData => _invoiceDataService._InvoiceData;
 
         //Buyer
         [ResetToDefault(-1)]
@@ -388,14 +388,14 @@ namespace ZugferdAddIn.UI.ViewModel
             }
             else
             {
-                _InvoiceDataService.UpdateStage(WorkflowStage.Stage2_LVImported, CurrentInvoiceStage.Stage5);
+                _invoiceDataService.UpdateStage(WorkflowStage.Stage2_LVImported, CurrentInvoiceStage.Stage5);
             }
 
             var window = parameter as Window;
             if (window != null)
             {
                 window.DialogResult = true;
-                _InvoiceDataService.SaveInvoiceData();
+                _invoiceDataService.SaveInvoiceData();
                 window.Close();
             }
 

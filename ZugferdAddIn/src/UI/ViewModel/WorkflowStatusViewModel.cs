@@ -10,22 +10,22 @@ namespace ZugferdAddIn.UI.ViewModel
 {
     public class WorkflowStatusViewModel : ObservableObject, IDisposable
     {
-        private readonly InvoiceDataService _InvoiceDataService;
+        private readonly InvoiceDataService _invoiceDataService;
         private readonly Dispatcher _uiDispatcher;
         private readonly string _wbID;
 
         public ICommand NewCommand { get; }
         public ICommand GenerativCommand { get; }
 
-        public WorkflowStatusViewModel(InvoiceDataService InvoiceDataService, string wbID)
+        public WorkflowStatusViewModel(InvoiceDataService invoiceDataService, string wbID)
         {
             _uiDispatcher = System.Windows.Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
             _wbID = wbID;
 
             NewCommand = new RelayCommand(ResetWizard);
             GenerativCommand = new RelayCommand(ChooseButtonAction);
-            _InvoiceDataService = InvoiceDataService;
-            _InvoiceDataService.StageChanged += OnServiceStageChanged;
+            _invoiceDataService = invoiceDataService;
+            _invoiceDataService.StageChanged += OnServiceStageChanged;
         }
 
         private void OnServiceStageChanged(object? sender, EventArgs e)
@@ -39,30 +39,30 @@ namespace ZugferdAddIn.UI.ViewModel
         public string CurrentStageText
         {
             get {
-                switch (_InvoiceDataService._InvoiceData.InvoiceStage)
+                switch (_invoiceDataService._InvoiceData.InvoiceStage)
                 {
                     case CurrentInvoiceStage.Stage0:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage0_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage0_Text;
                     case CurrentInvoiceStage.Stage1:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage1_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage1_Text;
 
                     case CurrentInvoiceStage.Stage2:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage2_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage2_Text;
 
                     case CurrentInvoiceStage.Stage3:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage3_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage3_Text;
 
                     case CurrentInvoiceStage.Stage4:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage4_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage4_Text;
 
                     case CurrentInvoiceStage.Stage5:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage5_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage5_Text;
                     case CurrentInvoiceStage.Stage6:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage6_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage6_Text;
                     case CurrentInvoiceStage.Stage7:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage7_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage7_Text;
                     default:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage0_Text;
+                        return _invoiceDataService._InvoiceData.InvoiceStageText = WorkflowTexts.Stage0_Text;
                 }
             }
         }
@@ -71,23 +71,23 @@ namespace ZugferdAddIn.UI.ViewModel
         {
             get
             {
-                switch (_InvoiceDataService._InvoiceData.InvoiceStage)
+                switch (_invoiceDataService._InvoiceData.InvoiceStage)
                 {
                     case CurrentInvoiceStage.Stage0:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage0_SubText;
+                        return _invoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage0_SubText;
                     case CurrentInvoiceStage.Stage1:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage1_SubText;
+                        return _invoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage1_SubText;
 
                     case CurrentInvoiceStage.Stage2:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage2_SubText;
+                        return _invoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage2_SubText;
 
                     case CurrentInvoiceStage.Stage3:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage3_SubText;
+                        return _invoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage3_SubText;
 
                     case CurrentInvoiceStage.Stage6:
-                        return _InvoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage6_SubText;
+                        return _invoiceDataService._InvoiceData.InvoiceStageSubText = WorkflowTexts.Stage6_SubText;
 
-                    default: return _InvoiceDataService._InvoiceData.InvoiceStageSubText = string.Empty;
+                    default: return _invoiceDataService._InvoiceData.InvoiceStageSubText = string.Empty;
                 }
             }
         }
@@ -95,8 +95,8 @@ namespace ZugferdAddIn.UI.ViewModel
         public bool IsRedText{
             get
             {
-                if(_InvoiceDataService._InvoiceData.InvoiceStage== CurrentInvoiceStage.Stage0
-                    || _InvoiceDataService._InvoiceData.InvoiceStage == CurrentInvoiceStage.Stage6)
+                if(_invoiceDataService._InvoiceData.InvoiceStage== CurrentInvoiceStage.Stage0
+                    || _invoiceDataService._InvoiceData.InvoiceStage == CurrentInvoiceStage.Stage6)
                 {
                     return true;
                 }
@@ -106,10 +106,10 @@ namespace ZugferdAddIn.UI.ViewModel
 
         public WorkflowStage CurrentStage
         {
-            get => _InvoiceDataService._InvoiceData.CurrentStage;
+            get => _invoiceDataService._InvoiceData.CurrentStage;
             set
             {
-                _InvoiceDataService._InvoiceData.CurrentStage = value;
+                _invoiceDataService._InvoiceData.CurrentStage = value;
                 OnPropertyChanged(string.Empty);
             }
         }
@@ -149,14 +149,14 @@ namespace ZugferdAddIn.UI.ViewModel
 
         private void ResetWizard(object? parameter)
         {
-            _InvoiceDataService.UpdateStage(WorkflowStage.None,CurrentInvoiceStage.Stage0);
+            _invoiceDataService.UpdateStage(WorkflowStage.None,CurrentInvoiceStage.Stage0);
         }
 
         public string ButtonLabel
         {
             get 
             {
-                switch(_InvoiceDataService._InvoiceData.InvoiceStage)
+                switch(_invoiceDataService._InvoiceData.InvoiceStage)
                 {
                     case CurrentInvoiceStage.Stage0: return "Start" ;
                     case CurrentInvoiceStage.Stage1: return RibbonTexts.BtnNew_Label;
@@ -175,10 +175,10 @@ namespace ZugferdAddIn.UI.ViewModel
         {
             var windowHandle = ExcelDna.Integration.ExcelDnaUtil.WindowHandle;
 
-            switch (_InvoiceDataService._InvoiceData.InvoiceStage)
+            switch (_invoiceDataService._InvoiceData.InvoiceStage)
             {
                 case CurrentInvoiceStage.Stage0:
-                    _InvoiceDataService.UpdateStage(WorkflowStage.Stage1_ProfileSelection, CurrentInvoiceStage.Stage1);
+                    _invoiceDataService.UpdateStage(WorkflowStage.Stage1_ProfileSelection, CurrentInvoiceStage.Stage1);
                     ZUGFerdUI.Instance?.CreateNewInvoice(_wbID, windowHandle);
                       
                     break;
@@ -216,15 +216,15 @@ namespace ZugferdAddIn.UI.ViewModel
 
         private void NextStep()
         {
-            _InvoiceDataService.UpdateStage(WorkflowStage.Stage2_LVImported,CurrentInvoiceStage.Stage4);
+            _invoiceDataService.UpdateStage(WorkflowStage.Stage2_LVImported,CurrentInvoiceStage.Stage4);
             OnPropertyChanged(string.Empty);
         }
 
         public void Dispose()
         {
-            if (_InvoiceDataService != null)
+            if (_invoiceDataService != null)
             {
-                _InvoiceDataService.StageChanged -= OnServiceStageChanged;
+                _invoiceDataService.StageChanged -= OnServiceStageChanged;
             }
         }
     }

@@ -19,9 +19,9 @@ namespace ZugferdAddIn.UI.ViewModel
 
         private readonly AdditionalChargesDataService _additionalChargesDataService;
         private readonly System.Windows.Threading.Dispatcher _uiDispatcher;
-        private int _SelectedChargeTypeIndex;
-        private int _SelectedReasonCode;
-        private int _SelectedChargeVATCategoryIndex;
+        private int _selectedChargeTypeIndex;
+        private int _selectedReasonCode;
+        private int _selectedChargeVATCategoryIndex;
         private string? _textChargeAmount;
         private string? _textChargeBasePrice;
         private string? _textChargeReason;
@@ -31,7 +31,7 @@ namespace ZugferdAddIn.UI.ViewModel
         private bool? _hideOptionalFields;
 
         public List<string> ChargeType { get; } = ["Nachlass", "Zuschlag"];
-        public List<string> ChargeReasonCode => _SelectedChargeTypeIndex == 1 ? [.. GeneralData.ChargesReasonCodes.Keys] : [.. GeneralData.AllowanceReasonCodes.Keys];
+        public List<string> ChargeReasonCode => _selectedChargeTypeIndex == 1 ? [.. GeneralData.ChargesReasonCodes.Keys] : [.. GeneralData.AllowanceReasonCodes.Keys];
 
         public List<string> ChargeVATCategory { get; } = GeneralData.VATCategories;
 
@@ -52,12 +52,12 @@ namespace ZugferdAddIn.UI.ViewModel
 
         public int SelectedChargeTypeIndex
         {
-            get => _SelectedChargeTypeIndex;
+            get => _selectedChargeTypeIndex;
             set
             {
-                if (_SelectedChargeTypeIndex != value)
+                if (_selectedChargeTypeIndex != value)
                 {
-                    _SelectedChargeTypeIndex = value;
+                    _selectedChargeTypeIndex = value;
                     OnPropertyChanged(nameof(SelectedChargeTypeIndex));
                     OnPropertyChanged(nameof(ChargeReasonCode));
                     SelectedReasonCode = 0;
@@ -66,20 +66,20 @@ namespace ZugferdAddIn.UI.ViewModel
         }
         public int SelectedReasonCode
         {
-            get => _SelectedReasonCode;
+            get => _selectedReasonCode;
             set
             {
-                _SelectedReasonCode = value;
+                _selectedReasonCode = value;
                 OnPropertyChanged(nameof(SelectedReasonCode));
             }
         }
 
         public int SelectedChargeVATCategoryIndex
         {
-            get => _SelectedChargeVATCategoryIndex;
+            get => _selectedChargeVATCategoryIndex;
             set
             {
-                _SelectedChargeVATCategoryIndex = value;
+                _selectedChargeVATCategoryIndex = value;
                 OnPropertyChanged(nameof(SelectedChargeVATCategoryIndex));
             }
         }
@@ -240,7 +240,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     ChargeID = GetNewChargeID(),
                     ChargeVAT = GetVATRateFromCategory(ChargeVATCategory[SelectedChargeVATCategoryIndex]),
                     ChargeVATCategoryCode = GetVATCodeFromCategory(ChargeVATCategory[SelectedChargeVATCategoryIndex]),
-                    ChargeType = ChargeType[_SelectedChargeTypeIndex],
+                    ChargeType = ChargeType[_selectedChargeTypeIndex],
                     ChargeAmount = _TextChargeAmount,
                     ChargeBasePrice = _TextChargeBasePrice,
                     ChargePercentage = _TextChargePercentage,

@@ -24,7 +24,7 @@ namespace ZugferdAddIn.UI.ViewModel
         private readonly AdvancedPaymentDataService _advancedPaymentDataService;
         private readonly GeneralSettingsService _generalSettingsService;
         private readonly System.Windows.Threading.Dispatcher _uiDispatcher;
-        private int _SelectedVATRateIndex;
+        private int _selectedVATRateIndex;
         private string? _textName;
         private string? _textPaymentAmount;
         private string? _textAdditionalText;
@@ -53,8 +53,8 @@ namespace ZugferdAddIn.UI.ViewModel
         //Properties
         public int SelectedVATRateIndex
         {
-            get { return _SelectedVATRateIndex; }
-            set { _SelectedVATRateIndex = value;
+            get { return _selectedVATRateIndex; }
+            set { _selectedVATRateIndex = value;
                 OnPropertyChanged(nameof(SelectedVATRateIndex));
             }
         }
@@ -173,10 +173,10 @@ namespace ZugferdAddIn.UI.ViewModel
                         PaymentAmount = _TextPaymentAmount,
                         AdditionalText = _textAdditionalText,
                         PaymentDate = _paymentDate,
-                        TaxCategoryCodeKey = GetVATCodeFromCategory(VATRate[_SelectedVATRateIndex]),
+                        TaxCategoryCodeKey = GetVATCodeFromCategory(VATRate[_selectedVATRateIndex]),
                         Name = _textName,
                         InvoiceNumber = _textInvoiceNumber,
-                        VATRate = GetVATRateFromCategory(VATRate[_SelectedVATRateIndex])
+                        VATRate = GetVATRateFromCategory(VATRate[_selectedVATRateIndex])
                     };
 
                     _advancedPaymentDataService._AdvancedPaymentData.AddAdvancedPayment(newItem);

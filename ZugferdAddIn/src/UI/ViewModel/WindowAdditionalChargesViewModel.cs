@@ -229,9 +229,9 @@ namespace ZugferdAddIn.UI.ViewModel
             !string.IsNullOrWhiteSpace(_textChargeReason))
             {
                 // Values that do not parse are emptied, so their error texts show and nothing is saved
-                if (!decimal.TryParse(_textChargeAmount, out var _TextChargeAmount)) TextChargeAmount = string.Empty;
-                if (!decimal.TryParse(_textChargeBasePrice, out var _TextChargeBasePrice)) TextChargeBasePrice = string.Empty;
-                if (!decimal.TryParse(_textChargePercentage, out var _TextChargePercentage)) TextChargePercentage = string.Empty;
+                if (!decimal.TryParse(_textChargeAmount, out var chargeAmount)) TextChargeAmount = string.Empty;
+                if (!decimal.TryParse(_textChargeBasePrice, out var chargeBasePrice)) TextChargeBasePrice = string.Empty;
+                if (!decimal.TryParse(_textChargePercentage, out var chargePercentage)) TextChargePercentage = string.Empty;
                 if (string.IsNullOrEmpty(_textChargeAmount) || string.IsNullOrEmpty(_textChargeBasePrice) || string.IsNullOrEmpty(_textChargePercentage))
                     return;
                 ShowValidationErrors = false;
@@ -241,9 +241,9 @@ namespace ZugferdAddIn.UI.ViewModel
                     ChargeVAT = GetVATRateFromCategory(ChargeVATCategory[SelectedChargeVATCategoryIndex]),
                     ChargeVATCategoryCode = GetVATCodeFromCategory(ChargeVATCategory[SelectedChargeVATCategoryIndex]),
                     ChargeType = ChargeType[_selectedChargeTypeIndex],
-                    ChargeAmount = _TextChargeAmount,
-                    ChargeBasePrice = _TextChargeBasePrice,
-                    ChargePercentage = _TextChargePercentage,
+                    ChargeAmount = chargeAmount,
+                    ChargeBasePrice = chargeBasePrice,
+                    ChargePercentage = chargePercentage,
                     ChargeReason = _textChargeReason,
                     ReasonCode = ChargeReasonCode[SelectedReasonCode]
                 };

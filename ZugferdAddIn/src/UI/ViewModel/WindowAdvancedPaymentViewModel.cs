@@ -161,7 +161,7 @@ namespace ZugferdAddIn.UI.ViewModel
                 if (PaymentDate != null)
                 {
                     // An amount that does not parse is emptied, so its error text shows and nothing is saved
-                    if (!decimal.TryParse(_textPaymentAmount, out var _TextPaymentAmount))
+                    if (!decimal.TryParse(_textPaymentAmount, out var paymentAmount))
                     {
                         TextPaymentAmount = string.Empty;
                         return;
@@ -170,7 +170,7 @@ namespace ZugferdAddIn.UI.ViewModel
                     var newItem = new AdvancedPaymentItem
                     {
                         AdvancedPaymentID = GetNewAdvancedPaymentID(),
-                        PaymentAmount = _TextPaymentAmount,
+                        PaymentAmount = paymentAmount,
                         AdditionalText = _textAdditionalText,
                         PaymentDate = _paymentDate,
                         TaxCategoryCodeKey = GetVATCodeFromCategory(VATRate[_selectedVATRateIndex]),

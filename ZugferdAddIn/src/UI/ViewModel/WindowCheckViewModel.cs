@@ -22,8 +22,8 @@ namespace ZugferdAddIn.UI.ViewModel;
 public class WindowCheckViewModel : ObservableObject
 {
     private readonly Validator.Validator _validator;
-    private string TempXMLPath;
-    private string TempReportPath;
+    private string _tempXMLPath;
+    private string _tempReportPath;
     private string _resultMessage = string.Empty;
     private bool _hasErrors;
     private bool _hasWarnings;
@@ -45,13 +45,13 @@ public class WindowCheckViewModel : ObservableObject
         OpenReportCommand = new RelayCommand(OpenReport);
 
         _validator = validator;
-        TempXMLPath = Path.Combine(
+        _tempXMLPath = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
             Main.InstallFolderName,
             "temp");
 
-        TempReportPath = Path.Combine(TempXMLPath, "tempValidator-report.xml");
-        TempXMLPath = Path.Combine(TempXMLPath, "tempValidator.xml");
+        _tempReportPath = Path.Combine(_tempXMLPath, "tempValidator-report.xml");
+        _tempXMLPath = Path.Combine(_tempXMLPath, "tempValidator.xml");
     }
 
     public string ResultMessage
@@ -131,12 +131,12 @@ public class WindowCheckViewModel : ObservableObject
         ValidatorBridge.ValidationResult result;
         if (ZUGFerdUI.Instance._app != null)
         {
-            result = await _validator.IsValidInvoice(ZUGFerdUI.Instance._app, TempXMLPath);
+            result = await _validator.IsValidInvoice(ZUGFerdUI.Instance._app, _tempXMLPath);
         }
         else
         {
             var app = (Application)ExcelDnaUtil.Application;
-            result = await _validator.IsValidInvoice(app, TempXMLPath);
+            result = await _validator.IsValidInvoice(app, _tempXMLPath);
         }
 
         IsChecking = false;
@@ -179,13 +179,13 @@ public class WindowCheckViewModel : ObservableObject
 
     private void OpenReport(object paramer)
     {
-        if (!File.Exists(TempReportPath)) return;
+        if (!File.Exists(_tempReportPath)) return;
 
         try
         {
             Process.Start(new ProcessStartInfo
             {
-                FileName = TempReportPath,
+                FileName = _tempReportPath,
                 UseShellExecute = true
             });
         }

@@ -177,7 +177,7 @@ public class WindowCheckViewModel : ObservableObject
         }
     }
 
-    private void OpenReport(object paramer)
+    private void OpenReport(object parameter)
     {
         if (!File.Exists(_tempReportPath)) return;
 

@@ -348,10 +348,10 @@ namespace ZugferdAddIn.UI.ViewModel
                         {
                             if (pair.Key == "LeitwegID")
                             {
-                                var colB1 = typeof(InvoiceData).GetProperty("BuyerIdentifier")?.GetValue(this.InvoiceData) as string;
-                                var colB2 = typeof(InvoiceData).GetProperty("BuyerContactEmailAddress")?.GetValue(this.InvoiceData) as string;
+                                var buyerIdentifier = typeof(InvoiceData).GetProperty("BuyerIdentifier")?.GetValue(this.InvoiceData) as string;
+                                var buyerContactEmailAddress = typeof(InvoiceData).GetProperty("BuyerContactEmailAddress")?.GetValue(this.InvoiceData) as string;
 
-                                if (!string.IsNullOrWhiteSpace(colB1) && !string.IsNullOrWhiteSpace(colB2))
+                                if (!string.IsNullOrWhiteSpace(buyerIdentifier) && !string.IsNullOrWhiteSpace(buyerContactEmailAddress))
                                 {
                                     isMissing = false;
                                 }

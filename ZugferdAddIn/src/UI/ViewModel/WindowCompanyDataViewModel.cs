@@ -244,9 +244,9 @@ namespace ZugferdAddIn.UI.ViewModel
                     {
                         if (entry.Key == nameof(CompanyData.SellerVATIdentifier))
                         {
-                            var vat = typeof(CompanyData).GetProperty(nameof(CompanyData.SellerTaxRegistrationIdentifier))?.GetValue(CompanyData) as string;
-                            var notg = typeof(CompanyData).GetProperty(nameof(CompanyData.SellerCommercialRegistrationNumber))?.GetValue(CompanyData) as string;
-                            if (!string.IsNullOrWhiteSpace(vat) && !string.IsNullOrWhiteSpace(notg))
+                            var taxRegistrationIdentifier = typeof(CompanyData).GetProperty(nameof(CompanyData.SellerTaxRegistrationIdentifier))?.GetValue(CompanyData) as string;
+                            var commercialRegistrationNumber = typeof(CompanyData).GetProperty(nameof(CompanyData.SellerCommercialRegistrationNumber))?.GetValue(CompanyData) as string;
+                            if (!string.IsNullOrWhiteSpace(taxRegistrationIdentifier) && !string.IsNullOrWhiteSpace(commercialRegistrationNumber))
                                 continue;
                         }
 

@@ -477,10 +477,10 @@ namespace ZugferdAddIn.UI.ViewModel
             {
                 if (GeneralSettings.InvoiceTemplate != "Standard")
                 {
-                    string tempInvoicePath = GeneralSettings.InvoiceTemplateList[GeneralSettings.InvoiceTemplate];
+                    string templateDllPath = GeneralSettings.InvoiceTemplateList[GeneralSettings.InvoiceTemplate];
                     try
                     {
-                        GenerateInvoice.GeneratePdfWithPlugin(tempInvoicePath, tempFilePDF, "", null, templateData, true);
+                        GenerateInvoice.GeneratePdfWithPlugin(templateDllPath, tempFilePDF, "", null, templateData, true);
                     }
                     catch (Exception ex)
                     {

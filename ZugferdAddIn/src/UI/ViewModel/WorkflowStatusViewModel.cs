@@ -135,7 +135,7 @@ namespace ZugferdAddIn.UI.ViewModel
         {
             get
             {
-                string urlDesc = CurrentStage switch
+                return CurrentStage switch
                 {
                     WorkflowStage.Stage1_ProfileSelection => WorkflowTexts.WorkflowStage1_Header,
                     WorkflowStage.Stage2_LVImported => WorkflowTexts.WorkflowStage2_Header,
@@ -143,7 +143,6 @@ namespace ZugferdAddIn.UI.ViewModel
                     WorkflowStage.Stage4_InvoiceDataEntered => WorkflowTexts.WorkflowStage4_Header,
                     _ => WorkflowTexts.WorkflowStage0_Header,
                 };
-                return urlDesc;
             }
         }
 

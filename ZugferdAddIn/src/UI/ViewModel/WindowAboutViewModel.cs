@@ -65,7 +65,7 @@ namespace ZugferdAddIn.UI.ViewModel
                 }
 
                 // KoSIT Validator Version
-                ValidatorVersion = "1.6.2";
+                ValidatorVersion = Validator.Validator.ValidatorVersion;
 
                 // Installationspfad (Ordner der XLL)
                 try

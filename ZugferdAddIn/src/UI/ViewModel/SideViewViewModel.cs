@@ -227,7 +227,7 @@ namespace ZugferdAddIn.UI.ViewModel
                 return (false, string.Empty);
             }
 
-            bool allExist = true;
+            bool allAllowed = true;
             bool allSupported = true;
             bool allCurrentGaeb = true;
             string reason = string.Empty;
@@ -236,7 +236,7 @@ namespace ZugferdAddIn.UI.ViewModel
             {
                 if (!IsFileAllowed(file))
                 {
-                    allExist = false;
+                    allAllowed = false;
                 }
                 if (!IsFileSupported(file)) allSupported = false;
                 if (!IsFileCurrentGAEBVersion(file)) allCurrentGaeb = false;
@@ -244,16 +244,16 @@ namespace ZugferdAddIn.UI.ViewModel
             }
             // check if all extensions are unique
             bool duplicateExtensions = files?.Select(p => Path.GetExtension(p)).GroupBy(ext => ext.Length >= 2 ? ext.Substring(ext.Length - 2) : ext, StringComparer.OrdinalIgnoreCase).Any(g => g.Count() > 1) == true;
-            if (allExist && !duplicateExtensions && allCurrentGaeb)
+            if (allAllowed && !duplicateExtensions && allCurrentGaeb)
             {
                 return (true, string.Empty);
             }
-            else if (allExist & duplicateExtensions)
+            else if (allAllowed & duplicateExtensions)
             {
                 string errorMessage = files.Length > 1 ? FormTexts.ImportWindow_Validate_Duplicate : "";
                 return (false, errorMessage);
             }
-            else if (!allExist & allSupported & allCurrentGaeb)
+            else if (!allAllowed & allSupported & allCurrentGaeb)
             {
                 return (false, !string.IsNullOrEmpty(reason) ? reason : FormTexts.ImportWindow_Validate_present);
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using ExcelDna.Integration;
-using System.Threading.Tasks;
 using ZugferdAddIn.Properties;
 
 namespace ZugferdAddIn.GAEB
